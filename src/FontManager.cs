@@ -1,0 +1,15 @@
+using UnityEngine;
+
+public class FontManager : MonoBehaviour
+{
+
+	public static FontManager Instance;
+	
+	public Font[] Font_UI;
+
+	void Awake()
+	{
+		Instance = this;
+	}
+	
+}

@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public class Language_Set_Csv : MonoBehaviour
+{
+	public int CSVNUM;
+
+	void Start()
+	{
+		int FontType_number = PlayerPrefs.GetInt("Language");	
+		GetComponent<UILabel>().trueTypeFont = FontManager.Instance.Font_UI[FontType_number];
+		
+		GetComponent<UILabel>().text = ""+DataTableManager.Instance.GetLanguageData(CSVNUM);
+	}
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class Main_DontDes : MonoBehaviour
+{
+	void Start () 
+	{
+		DontDestroyOnLoad (this);
+	}
+	
+}
