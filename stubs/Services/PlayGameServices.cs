@@ -1,0 +1,111 @@
+// Stand-in for Prime31's Play Game Services plugin (PlayGameServices, GPGManager): sign-in, snapshots, scores, achievements.
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+namespace Prime31
+{
+	public enum GPGSnapshotConflictPolicy { Manual, LongestPlaytime, LastKnownGood, MostRecentlyModified }
+
+	public class GPGSnapshotMetadata
+	{
+		public string name;
+	}
+
+	public class GPGSnapshot
+	{
+		public GPGSnapshotMetadata metadata;
+		public bool hasDataAvailable;
+		public byte[] snapshotData;
+	}
+
+	public static class PlayGameServices
+	{
+		public static bool signedIn;
+		public static Dictionary<string, byte[]> snapshots = new Dictionary<string, byte[]>();
+		public static Dictionary<string, long> scores = new Dictionary<string, long>();
+		public static List<string> achievements = new List<string>();
+
+		public static bool isSignedIn() { return signedIn; }
+		public static void authenticate() { signedIn = true; }
+		public static void showAchievements() { }
+		public static void showLeaderboards() { }
+
+		public static void submitScore(string leaderboardId, long score)
+		{
+			if (signedIn && (!scores.ContainsKey(leaderboardId) || scores[leaderboardId] < score))
+				scores[leaderboardId] = score;
+		}
+
+		public static void unlockAchievement(string achievementId, bool showsCompletionNotification)
+		{
+			if (signedIn && !achievements.Contains(achievementId))
+				achievements.Add(achievementId);
+		}
+
+		public static void saveSnapshot(string name, bool createIfMissing, byte[] data, string description, GPGSnapshotConflictPolicy policy)
+		{
+			bool ok = signedIn && (createIfMissing || snapshots.ContainsKey(name));
+			if (ok)
+				snapshots[name] = (byte[])data.Clone();
+			GPGManager.Later(0, ok, null);
+		}
+
+		// Not signed in fails; otherwise the snapshot, with hasDataAvailable false when nothing was saved.
+		public static void loadSnapshot(string name)
+		{
+			byte[] data;
+			bool has = snapshots.TryGetValue(name, out data);
+			GPGManager.Later(1, signedIn, new GPGSnapshot { metadata = new GPGSnapshotMetadata { name = name }, hasDataAvailable = has, snapshotData = data });
+		}
+
+		// The list UI picks the first saved game, or is cancelled when there is none.
+		public static void showSnapshotList(int maxSavedGamesToShow, string title, bool allowAddButton, bool allowDelete)
+		{
+			foreach (string name in snapshots.Keys)
+			{
+				GPGManager.Later(2, true, new GPGSnapshot { metadata = new GPGSnapshotMetadata { name = name } });
+				return;
+			}
+			GPGManager.Later(2, false, null);
+		}
+	}
+
+	// Answers reach the game on a later frame, as the plugin's native callbacks do.
+	public class GPGManager : MonoBehaviour
+	{
+		public static Action saveSnapshotSucceededEvent;
+		public static Action<string> saveSnapshotFailedEvent;
+		public static Action<GPGSnapshot> loadSnapshotSucceededEvent;
+		public static Action<string> loadSnapshotFailedEvent;
+		public static Action<GPGSnapshotMetadata> snapshotListUserSelectedSnapshotEvent;
+		public static Action snapshotListCanceledEvent;
+
+		static GPGManager instance;
+		List<Action> answers = new List<Action>();
+
+		// kind 0 save, 1 load, 2 snapshot list.
+		internal static void Later(int kind, bool ok, GPGSnapshot s)
+		{
+			if (instance == null)
+			{
+				GameObject go = new GameObject("GPGManager");
+				DontDestroyOnLoad(go);
+				instance = go.AddComponent<GPGManager>();
+			}
+			instance.answers.Add(() => {
+				if (kind == 0) { if (ok) saveSnapshotSucceededEvent?.Invoke(); else saveSnapshotFailedEvent?.Invoke("save failed"); }
+				else if (kind == 1) { if (ok) loadSnapshotSucceededEvent?.Invoke(s); else loadSnapshotFailedEvent?.Invoke("not signed in"); }
+				else { if (ok) snapshotListUserSelectedSnapshotEvent?.Invoke(s.metadata); else snapshotListCanceledEvent?.Invoke(); }
+			});
+		}
+
+		void Update()
+		{
+			Action[] now = answers.ToArray();
+			answers.Clear();
+			foreach (Action a in now)
+				a();
+		}
+	}
+}
