@@ -25,6 +25,8 @@ namespace UnityEngine
         static readonly List<Object> doomed = new List<Object>();
         static HashSet<(Collider2D, Collider2D)> touching = new HashSet<(Collider2D, Collider2D)>();
         static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
+        static readonly Dictionary<Type, MethodInfo[]> hooks = new Dictionary<Type, MethodInfo[]>();
+        static readonly string[] hookNames = { "FixedUpdate", "Update", "LateUpdate" };
         internal static readonly HashSet<KeyCode> keysNext = new HashSet<KeyCode>(), keys = new HashSet<KeyCode>();
         internal static string loadNext;
         internal static double now;
@@ -55,8 +57,8 @@ namespace UnityEngine
             Time.realtimeSinceStartup += dt;
             keys.Clear(); keys.UnionWith(keysNext); keysNext.Clear();
             Starts();
-            if (Time.deltaTime > 0) { Time.fixedDeltaTime = Time.deltaTime; Each("FixedUpdate"); Physics(Time.deltaTime); Starts(); }
-            Each("Update");
+            if (Time.deltaTime > 0) { Time.fixedDeltaTime = Time.deltaTime; Each(0); Physics(Time.deltaTime); Starts(); }
+            Each(1);
             foreach (var c in cos.ToArray())
             {
                 if (c.done) continue;
@@ -64,7 +66,7 @@ namespace UnityEngine
                 if (c.frame != frame && now >= c.until) Advance(c);
             }
             cos.RemoveAll(c => c.done);
-            Each("LateUpdate");
+            Each(2);
             foreach (var t in timers.Where(t => now >= t.at).ToList()) { timers.Remove(t); doomed.Add(t.obj); }
             while (doomed.Count > 0) { var o = doomed[0]; doomed.RemoveAt(0); DestroyNow(o); }
             keys.Clear();
@@ -105,7 +107,11 @@ namespace UnityEngine
         {
             c.go = g;
             g.comps.Add(c);
-            if (c is MonoBehaviour mb) behaviours.Add(mb);
+            if (c is MonoBehaviour mb)
+            {
+                behaviours.Add(mb);
+                if (!hooks.TryGetValue(mb.GetType(), out mb.hooks)) hooks[mb.GetType()] = mb.hooks = hookNames.Select(n => Method(mb.GetType(), n)).ToArray();
+            }
             if (c is Rigidbody2D || c is Collider2D) bodies.Add(c);
         }
         static void Compact() { objects.RemoveAll(g => g.destroyed); behaviours.RemoveAll(c => c.destroyed); bodies.RemoveAll(c => c.destroyed); }
@@ -158,12 +164,12 @@ namespace UnityEngine
             }
         }
 
-        static void Each(string name)
+        static void Each(int hook)
         {
             for (int i = 0, n = behaviours.Count; i < n; i++)
             {
                 var mb = behaviours[i];
-                if (mb.started && mb.onEnabled && !mb.destroyed && Method(mb.GetType(), name) is MethodInfo m && mb.go.activeInHierarchy) Call(mb, m, null, false);
+                if (mb.hooks[hook] is MethodInfo m && mb.started && mb.onEnabled && !mb.destroyed && mb.go.activeInHierarchy) Call(mb, m, null, false);
             }
         }
 

@@ -176,6 +176,7 @@ namespace UnityEngine
     public class MonoBehaviour : Behaviour
     {
         internal bool awoken, started, onEnabled;
+        internal System.Reflection.MethodInfo[] hooks;
 
         public Coroutine StartCoroutine(IEnumerator routine) => Engine.StartCo(this, routine, null);
         public Coroutine StartCoroutine(string methodName) => StartCoroutine(methodName, null);

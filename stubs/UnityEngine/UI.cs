@@ -1,5 +1,5 @@
 // Stand-in for Unity's UI module (UnityEngine.UI): src/ only imports the namespace.
 namespace UnityEngine.UI
 {
-    public class Text : MonoBehaviour { public string text = ""; }
+    public class Text : MonoBehaviour { }
 }
