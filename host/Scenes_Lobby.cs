@@ -218,7 +218,8 @@ public static class Scenes_Lobby
 		for (int i = 0; i < 25; i++)
 		{
 			m.TurretOb[i] = Turret("Turret_" + i, i == 0 ? player : field, bims, i == 0);
-			m.TurretOb[i].transform.position = new Vector3(xs[i % 5], -3.4f - 0.2f * (i / 5), 0);
+			// the main gun sits on the ship, where pickups home in (Item_Ob pays on touching a TURRET)
+			m.TurretOb[i].transform.position = i == 0 ? player.transform.position : new Vector3(xs[i % 5], -3.4f - 0.2f * (i / 5), 0);
 		}
 		// slot 0 of the ships and items is never switched by the game: a blank ship and the magnet's slot
 		m.ShipOb = new GameObject[11];
@@ -402,7 +403,7 @@ public static class Scenes_Lobby
 		tk.CSVNUM = 36; tk.BACKWARD = " :";
 		foreach (string h in new[] { "totest_get", "tostageclear", "totestlvup", "toticket_test", "resetall" }) B(m.UI_T_Inven_Option[2], M, h);
 
-		// 6 fighter ships and the mothership book
+		// 6 fighter ships and the mothership book (a bag slot crafts its ship from the souls, a book slot selects it)
 		GameObject p6 = m.UI_OPEN_INVEN[6];
 		m.UI_T_Inven_Iship = Tabs(p6, "ISHIP", "SelectIShipInven", 2, out m.Sprite_T_Iship);
 		for (int i = 1; i <= 10; i++)
@@ -411,7 +412,7 @@ public static class Scenes_Lobby
 		for (int i = 0; i <= 41; i++)
 			for (int bag = 0; bag < 2; bag++)
 				if (i > 0 || bag == 1)
-					Row<Lobby_Book_Mship>("Lobby_Book_Mship_" + i, m.UI_T_Inven_Book[bag], r => { r.Numb = i; r.InBag = bag == 1; r.Sprite_Flame = new UISprite[2]; r.OB_ACTIVE = Btn("OB_ACTIVE", r.gameObject, M, "SMS"); });
+					Row<Lobby_Book_Mship>("Lobby_Book_Mship_" + i, m.UI_T_Inven_Book[bag], r => { r.Numb = i; r.InBag = bag == 1; r.Sprite_Flame = new UISprite[2]; r.OB_ACTIVE = Btn("OB_ACTIVE", r.gameObject, M, bag == 1 ? "BMS" : "SMS", i); });
 
 		// the other panels: closed, pause, loading, save, load, tutorial
 		m.UI_CLOSE = Ob("UI_CLOSE", M);

@@ -7,7 +7,6 @@ public class BGM_MANAGER : MonoBehaviour
 	public AudioSource Audio_Bgm;
 	public AudioSource Audio_Effect;
 	public AudioClip[] Bgm_Clip;
-	int Now_Bgm = -1;
 
 	void Awake()
 	{
@@ -15,17 +14,15 @@ public class BGM_MANAGER : MonoBehaviour
 		DontDestroyOnLoad(gameObject);
 	}
 
-	// loading.cs only sets the "bgm" key, so a change of it is picked up here.
+	// Btn_BGM only sets "bgmoff" (and refreshes InGameBgm), so the music's mute follows the key here.
 	void Update()
 	{
-		if (PlayerPrefs.GetInt("bgm") != Now_Bgm)
-			SetBgm();
+		Audio_Bgm.mute = PlayerPrefs.GetInt("bgmoff") != 0;
 	}
 
 	public void SetBgm()
 	{
-		Now_Bgm = PlayerPrefs.GetInt("bgm");
-		Audio_Bgm.clip = Bgm_Clip[Now_Bgm];
+		Audio_Bgm.clip = Bgm_Clip[PlayerPrefs.GetInt("bgm")];
 		Audio_Bgm.Play();
 		Audio_Bgm.mute = PlayerPrefs.GetInt("bgmoff") != 0;
 		Audio_Effect.mute = PlayerPrefs.GetInt("effectoff") != 0;
