@@ -5,7 +5,6 @@
 //   GameObject Prefab(string name)                       asset root (Engine.Prefab); children via Ob(.., prefab)
 //   GameObject Prefab(string name, Action<GameObject> make)  shared asset, made once per Game.Start (cached
 //       by name: E1 and E2 builders get the same one)
-//   T Prefab<T>(string name, params (string field, int n)[] sizes)  asset root with component T, filled
 //   T Add<T>(GameObject go, params (string field, int n)[] sizes)   AddComponent + Fill
 //   T Add<T>(GameObject go, Action<T> set, params ...)    AddComponent, set (inspector values), Fill
 //   void Put(Component c, GameObject parent, params string[] fields)  blanks for those fields under parent
@@ -13,7 +12,7 @@
 //       null GameObject/Transform/engine-or-NGUI component field -> blank child named after the field (never
 //       a game script); Sprite/AudioClip/Font/... -> blank asset; array -> new of length n if sizes names
 //       it, null -> empty, then null elements -> blanks field0..; null string -> ""; null List<> -> empty; [Serializable] class -> new.
-//       Skips static, readonly, non-public without [SerializeField], and [HideInInspector] single refs.
+//       Skips static, non-public, and [HideInInspector] single refs.
 //   GameObject[] Obs(string name, Transform parent, int n)  n blank children name0..name(n-1)
 using System;
 using System.Collections.Generic;
@@ -54,8 +53,6 @@ public static class Build
 
 	public static void Clear() { assets.Clear(); made.Clear(); }
 
-	public static T Prefab<T>(string name, params (string field, int n)[] sizes) where T : Component { return Add<T>(Prefab(name), sizes); }
-
 	public static T Add<T>(GameObject go, params (string field, int n)[] sizes) where T : Component
 	{
 		T c = go.AddComponent<T>();
@@ -91,10 +88,8 @@ public static class Build
 	public static void Fill(Component c, params (string field, int n)[] sizes)
 	{
 		for (Type t = c.GetType(); t != null && t.Assembly != engine; t = t.BaseType)
-			foreach (FieldInfo f in t.GetFields(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly))
+			foreach (FieldInfo f in t.GetFields(BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly))
 			{
-				if (!f.IsPublic && f.GetCustomAttribute<SerializeField>() == null) continue;
-				if (f.IsDefined(typeof(NonSerializedAttribute)) || f.IsInitOnly) continue;
 				bool hidden = f.GetCustomAttribute<HideInInspector>() != null;
 				Type ft = f.FieldType;
 				object v = f.GetValue(c);

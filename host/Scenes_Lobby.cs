@@ -187,10 +187,9 @@ public static class Scenes_Lobby
 		return c;
 	}
 
-	static GameObject Csv(UILabel l, int csv)
+	static void Csv(UILabel l, int csv)
 	{
 		l.gameObject.AddComponent<Language_Set_Csv>().CSVNUM = csv;
-		return l.gameObject;
 	}
 
 	// ---- GamePlay: lobby UI and the idle field
@@ -241,7 +240,6 @@ public static class Scenes_Lobby
 		m.Cam_2D = Ob("Cam_2D").AddComponent<Animator>();
 		GameObject uiCam = Ob("UICamera");
 		UICamera.currentCamera = uiCam.AddComponent<Camera>();
-		uiCam.AddComponent<UICamera>();
 
 		// HUD: currencies, space, level, skills, bottom tabs
 		m.UI_ALL = Ob("UI_ALL", M);

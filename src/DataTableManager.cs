@@ -163,21 +163,21 @@ public class DataTableManager : Singleton<DataTableManager>
 			T row = new T();
 			for (int c = 1; c < rows[0].Length; c++)
 			{
-				FieldInfo f = typeof(T).GetField(rows[0][c].Trim());
-				string v = c < rows[r].Length ? rows[r][c] : "";
-				f.SetValue(row, f.FieldType == typeof(string) ? v : System.Convert.ChangeType(v.Trim(), f.FieldType, CultureInfo.InvariantCulture));
+				FieldInfo f = typeof(T).GetField(rows[0][c]);
+				string v = rows[r][c];
+				f.SetValue(row, f.FieldType == typeof(string) ? v : System.Convert.ChangeType(v, f.FieldType, CultureInfo.InvariantCulture));
 			}
 			table[int.Parse(rows[r][0])] = row;
 		}
 		return table;
 	}
 
-	// Column 1 is English, then the languages in DataManager.CheckLanguage order; empty cells fall back to English.
+	// Column 1 is English, then the languages in DataManager.CheckLanguage order; missing or empty cells fall back to English.
 	public string GetLanguageData(int index)
 	{
 		string[] row = refLanguage[index];
 		int col = PlayerPrefs.GetInt("Language") + 1;
-		if (col > 0 && col < row.Length && row[col] != string.Empty)
+		if (col < row.Length && row[col] != string.Empty)
 			return row[col];
 		return row[1];
 	}

@@ -1,8 +1,6 @@
 using UnityEngine;
 
 public class InApp_Manager : MonoBehaviour {
-	public static InApp_Manager instance;
-
 	// Same order as Shop_Script's sku list: the index is BuySuccess's item number.
 	private string[] skus = new string[] {
 		"com.cymelix.gss.gempack1",
@@ -19,7 +17,6 @@ public class InApp_Manager : MonoBehaviour {
 
 	void Awake()
 	{
-		instance = this;
 		GoogleIABManager.purchaseSucceededEvent = purchaseSucceeded;
 		GoogleIABManager.purchaseFailedEvent = purchaseFailed;
 	}

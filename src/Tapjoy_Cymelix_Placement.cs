@@ -7,7 +7,6 @@ public class Tapjoy_Cymelix_Placement : MonoBehaviour {
 	public string Offerwall_Name = "Offerwall";
 	public string Video_Name = "Video";
 	private TJPlacement offerwall;
-	private TJPlacement video;
 
 	void Awake()
 	{
@@ -31,8 +30,7 @@ public class Tapjoy_Cymelix_Placement : MonoBehaviour {
 
 	public void Request_Video_Ads()
 	{
-		video = TJPlacement.CreatePlacement(Video_Name);
-		video.RequestContent();
+		TJPlacement.CreatePlacement(Video_Name).RequestContent();
 	}
 
 	public void Get_Currency_Check()

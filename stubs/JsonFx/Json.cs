@@ -8,7 +8,7 @@ namespace JsonFx.Json
     {
         internal static readonly JsonSerializerOptions Options = new JsonSerializerOptions
         { IncludeFields = true, NumberHandling = JsonNumberHandling.AllowNamedFloatingPointLiterals };
-        public static string Serialize(object value) => JsonSerializer.Serialize(value, value?.GetType() ?? typeof(object), Options);
+        public static string Serialize(object value) => JsonSerializer.Serialize(value, value.GetType(), Options);
     }
     public static class JsonReader
     {

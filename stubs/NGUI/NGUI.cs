@@ -24,13 +24,7 @@ public class UISlider : MonoBehaviour
     public float value;
 }
 
-// currentCamera is the camera of the UICamera that handles the event: the one set, else the first active UICamera's.
 public class UICamera : MonoBehaviour
 {
-    static Camera cam;
-    public static Camera currentCamera
-    {
-        get => cam ? cam : ((UICamera)FindObjectOfType(typeof(UICamera)))?.GetComponent<Camera>();
-        set => cam = value;
-    }
+    public static Camera currentCamera;
 }

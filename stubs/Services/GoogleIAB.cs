@@ -25,15 +25,12 @@ public static class GoogleIAB
 	// Every purchase answers unpaid; only a test sets this to make the next purchase paid.
 	public static bool nextPurchasePaid;
 	public static bool billingSupported;
-	public static string[] queriedSkus;
-	public static int purchaseRequests;
 
 	public static void init(string publicKey) { billingSupported = !string.IsNullOrEmpty(publicKey); }
-	public static void queryInventory(string[] skus) { queriedSkus = skus; }
+	public static void queryInventory(string[] skus) { }
 
 	public static void purchaseProduct(string sku)
 	{
-		purchaseRequests++;
 		bool paid = billingSupported && nextPurchasePaid;
 		nextPurchasePaid = false;
 		GoogleIABManager.Answer(sku, paid);

@@ -21,14 +21,13 @@ namespace IgaworksUnityAOS
 
 		public static class Common
 		{
-			public static List<string> firstTimeExperiences = new List<string>();
 			// Rewards earned and not yet given: {rewardkey, quantity}.
 			public static List<string[]> pendingRewards = new List<string[]>();
 
 			public static void startApplication() { }
 			public static void endSession() { }
 			public static void setClientRewardEventListener() { }
-			public static void firstTimeExperience(string name) { firstTimeExperiences.Add(name); }
+			public static void firstTimeExperience(string name) { }
 
 			public static void getClientPendingRewardItems()
 			{
@@ -45,10 +44,8 @@ namespace IgaworksUnityAOS
 
 		public static class Adpopcorn
 		{
-			public static int offerwallOpened;
-
 			public static void setAdpopcornOfferwallEventListener() { }
-			public static void openOfferwall() { offerwallOpened++; }
+			public static void openOfferwall() { }
 
 			// Test/host: the user earned a reward on the offerwall and closed it.
 			public static void EarnRewardAndClose(string rewardkey, int quantity)
@@ -71,10 +68,8 @@ namespace IgaworksUnityAOS
 
 		public static class LiveOps
 		{
-			public static List<string> popupsShown = new List<string>();
-
 			public static void requestPopupResource() { }
-			public static void showPopUp(string spaceKey) { popupsShown.Add(spaceKey); }
+			public static void showPopUp(string spaceKey) { }
 		}
 	}
 }

@@ -5,16 +5,12 @@ using UnityEngine;
 
 namespace Prime31
 {
-	public enum GPGSnapshotConflictPolicy { Manual, LongestPlaytime, LastKnownGood, MostRecentlyModified }
+	public enum GPGSnapshotConflictPolicy { LastKnownGood }
 
-	public class GPGSnapshotMetadata
-	{
-		public string name;
-	}
+	public class GPGSnapshotMetadata { }
 
 	public class GPGSnapshot
 	{
-		public GPGSnapshotMetadata metadata;
 		public bool hasDataAvailable;
 		public byte[] snapshotData;
 	}
@@ -56,18 +52,13 @@ namespace Prime31
 		{
 			byte[] data;
 			bool has = snapshots.TryGetValue(name, out data);
-			GPGManager.Later(1, signedIn, new GPGSnapshot { metadata = new GPGSnapshotMetadata { name = name }, hasDataAvailable = has, snapshotData = data });
+			GPGManager.Later(1, signedIn, new GPGSnapshot { hasDataAvailable = has, snapshotData = data });
 		}
 
-		// The list UI picks the first saved game, or is cancelled when there is none.
+		// The list UI picks a saved game, or is cancelled when there is none.
 		public static void showSnapshotList(int maxSavedGamesToShow, string title, bool allowAddButton, bool allowDelete)
 		{
-			foreach (string name in snapshots.Keys)
-			{
-				GPGManager.Later(2, true, new GPGSnapshot { metadata = new GPGSnapshotMetadata { name = name } });
-				return;
-			}
-			GPGManager.Later(2, false, null);
+			GPGManager.Later(2, snapshots.Count > 0, null);
 		}
 	}
 
@@ -96,7 +87,7 @@ namespace Prime31
 			instance.answers.Add(() => {
 				if (kind == 0) { if (ok) saveSnapshotSucceededEvent?.Invoke(); else saveSnapshotFailedEvent?.Invoke("save failed"); }
 				else if (kind == 1) { if (ok) loadSnapshotSucceededEvent?.Invoke(s); else loadSnapshotFailedEvent?.Invoke("not signed in"); }
-				else { if (ok) snapshotListUserSelectedSnapshotEvent?.Invoke(s.metadata); else snapshotListCanceledEvent?.Invoke(); }
+				else { if (ok) snapshotListUserSelectedSnapshotEvent?.Invoke(new GPGSnapshotMetadata()); else snapshotListCanceledEvent?.Invoke(); }
 			});
 		}
 

@@ -7,14 +7,13 @@ namespace UnityEngine
     public class Rigidbody2D : Component
     {
         public Vector2 velocity;
-        public float mass = 1;
         public bool isKinematic;
         internal Vector2 force;
         public Vector2 position { get => transform.position; set => transform.position = new Vector3(value.x, value.y, transform.position.z); }
         public void AddForce(Vector2 f) => force += f;
     }
 
-    public class Collider2D : Behaviour { public Vector2 offset; }
+    public class Collider2D : Behaviour { }
     public class BoxCollider2D : Collider2D { public Vector2 size = new Vector2(1, 1); }
     public class CircleCollider2D : Collider2D { public float radius = 0.5f; }
     public class Collider : Behaviour { }
@@ -51,11 +50,10 @@ namespace UnityEngine
 
     public class Camera : Behaviour
     {
-        public float orthographicSize = 5;
         public static Camera main => Object.FindObjectsOfType(typeof(Camera)).Cast<Camera>().FirstOrDefault(c => c.enabled && c.tag == "MainCamera");
         public Vector3 ScreenToWorldPoint(Vector3 p)
         {
-            float k = orthographicSize * 2 / Screen.height;
+            float k = 10f / Screen.height;
             return transform.position + new Vector3((p.x - Screen.width / 2f) * k, (p.y - Screen.height / 2f) * k, p.z);
         }
     }

@@ -21,8 +21,8 @@ namespace UnityEngine
         static readonly List<Component> bodies = new List<Component>();
         static List<GameObject> pending = new List<GameObject>();
         static readonly List<Coroutine> cos = new List<Coroutine>();
-        static readonly List<(Object obj, double at)> timers = new List<(Object, double)>();
-        static readonly List<Object> doomed = new List<Object>();
+        static readonly List<(GameObject obj, double at)> timers = new List<(GameObject, double)>();
+        static readonly List<GameObject> doomed = new List<GameObject>();
         static HashSet<(Collider2D, Collider2D)> touching = new HashSet<(Collider2D, Collider2D)>();
         static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
         static readonly Dictionary<Type, MethodInfo[]> hooks = new Dictionary<Type, MethodInfo[]>();
@@ -51,13 +51,11 @@ namespace UnityEngine
         public static void Step(float dt)
         {
             frame++;
-            Time.unscaledDeltaTime = dt;
             Time.deltaTime = dt * Time.timeScale;
             now += Time.deltaTime;
-            Time.realtimeSinceStartup += dt;
             keys.Clear(); keys.UnionWith(keysNext); keysNext.Clear();
             Starts();
-            if (Time.deltaTime > 0) { Time.fixedDeltaTime = Time.deltaTime; Each(0); Physics(Time.deltaTime); Starts(); }
+            if (Time.deltaTime > 0) { Each(0); Physics(Time.deltaTime); Starts(); }
             Each(1);
             foreach (var c in cos.ToArray())
             {
@@ -86,7 +84,7 @@ namespace UnityEngine
             objects.Clear(); behaviours.Clear(); bodies.Clear(); pending.Clear(); cos.Clear(); timers.Clear(); doomed.Clear(); touching.Clear();
             keys.Clear(); keysNext.Clear();
             loadNext = null; Building = false; frame = 0; now = 0;
-            Time.timeScale = 1; Time.deltaTime = Time.unscaledDeltaTime = Time.realtimeSinceStartup = 0;
+            Time.timeScale = 1; Time.deltaTime = 0;
             Application.loadedLevelName = "";
             PlayerPrefs.Reload();
         }
@@ -195,7 +193,7 @@ namespace UnityEngine
         static void Run(MonoBehaviour mb, string name, object arg = null, bool hasArg = false)
         {
             var m = Method(mb.GetType(), name);
-            if (m != null && Call(mb, m, arg, hasArg) is IEnumerator e) StartCo(mb, e, name);
+            if (m != null && Call(mb, m, arg, hasArg) is IEnumerator e) StartCo(mb, e);
         }
 
         internal static void Send(GameObject g, string name, object arg, bool hasArg, SendMessageOptions opts, bool force = false)
@@ -208,11 +206,11 @@ namespace UnityEngine
         }
 
         // ---- coroutines
-        internal static Coroutine StartCo(MonoBehaviour mb, IEnumerator routine, string name)
+        internal static Coroutine StartCo(MonoBehaviour mb, IEnumerator routine)
         {
             if (!mb.gameObject.activeInHierarchy) { Log("Error: Coroutine couldn't be started because the game object '" + mb.name + "' is inactive!"); return null; }
             if (routine == null) return null;
-            var c = new Coroutine { owner = mb, name = name };
+            var c = new Coroutine { owner = mb };
             c.stack.Add(routine);
             cos.Add(c);
             Advance(c);
@@ -239,9 +237,8 @@ namespace UnityEngine
         }
 
         // ---- instantiate and destroy
-        internal static Object Clone(Object original, Vector3? pos, Quaternion? rot)
+        internal static GameObject Clone(GameObject src, Vector3? pos, Quaternion? rot)
         {
-            var src = original as GameObject ?? ((Component)original).gameObject;
             var map = new Dictionary<object, object>(ReferenceEqualityComparer.Instance);
             var root = CloneTree(src, null, map);
             root.name = src.name + "(Clone)";
@@ -249,7 +246,7 @@ namespace UnityEngine
             root.transform.lr = rot ?? src.transform.rotation;
             foreach (var k in map.Values.OfType<Component>().Where(k => !(k is Transform)).ToList()) Remap(k, map);
             if (!Building && root.activeInHierarchy) foreach (var g in ActiveTree(root)) Activate(g);
-            return (Object)map[original];
+            return root;
         }
 
         static GameObject CloneTree(GameObject s, Transform parent, Dictionary<object, object> map)
@@ -292,39 +289,24 @@ namespace UnityEngine
                 }
         }
 
-        internal static void Destroy(Object obj, float t)
+        internal static void Destroy(GameObject obj, float t)
         {
             if (obj == null) return;
             if (t > 0) timers.Add((obj, now + t)); else doomed.Add(obj);
         }
 
-        internal static void DestroyNow(Object obj)
+        internal static void DestroyNow(GameObject g)
         {
-            if (obj == null) return;
-            if (obj is GameObject g)
-            {
-                var all = new List<GameObject>();
-                void Walk(GameObject x) { all.Add(x); foreach (var k in x.transform.kids) Walk(k.gameObject); }
-                Walk(g);
-                var mbs = all.SelectMany(x => x.comps.OfType<MonoBehaviour>()).ToList();
-                foreach (var mb in mbs) if (mb.onEnabled) { mb.onEnabled = false; Run(mb, "OnDisable"); }
-                foreach (var mb in mbs) if (mb.awoken) Run(mb, "OnDestroy");
-                foreach (var x in all) { x.destroyed = true; foreach (var c in x.comps) c.destroyed = true; }
-                g.transform.up_?.kids.Remove(g.transform);
-                StopCo(c => c.owner.destroyed);
-            }
-            else if (obj is Component c && !(c is Transform))
-            {
-                if (c is MonoBehaviour mb)
-                {
-                    if (mb.onEnabled) { mb.onEnabled = false; Run(mb, "OnDisable"); }
-                    if (mb.awoken) Run(mb, "OnDestroy");
-                    StopCo(x => x.owner == mb);
-                }
-                c.destroyed = true;
-                c.go.comps.Remove(c);
-            }
-            else if (!(obj is Component)) obj.destroyed = true;
+            if (g == null) return;
+            var all = new List<GameObject>();
+            void Walk(GameObject x) { all.Add(x); foreach (var k in x.transform.kids) Walk(k.gameObject); }
+            Walk(g);
+            var mbs = all.SelectMany(x => x.comps.OfType<MonoBehaviour>()).ToList();
+            foreach (var mb in mbs) if (mb.onEnabled) { mb.onEnabled = false; Run(mb, "OnDisable"); }
+            foreach (var mb in mbs) if (mb.awoken) Run(mb, "OnDestroy");
+            foreach (var x in all) { x.destroyed = true; foreach (var c in x.comps) c.destroyed = true; }
+            g.transform.up_?.kids.Remove(g.transform);
+            StopCo(c => c.owner.destroyed);
         }
 
         // ---- 2D physics: move bodies, then report new overlaps
@@ -334,7 +316,7 @@ namespace UnityEngine
             foreach (var rb in bodies.OfType<Rigidbody2D>())
             {
                 if (rb.destroyed || !rb.go.activeInHierarchy) continue;
-                if (!rb.isKinematic) rb.velocity += rb.force * (dt / rb.mass);
+                if (!rb.isKinematic) rb.velocity += rb.force * dt;
                 rb.force = Vector2.zero;
                 if (rb.velocity != Vector2.zero) rb.transform.position += (Vector3)(rb.velocity * dt);
             }
@@ -342,7 +324,7 @@ namespace UnityEngine
             {
                 var g = c.go;
                 if (c.destroyed || !c.enabled || !g.activeInHierarchy) continue;
-                Vector3 s = g.transform.lossyScale, p = g.transform.position + Vector3.Scale(c.offset, s);
+                Vector3 s = g.transform.lossyScale, p = g.transform.position;
                 s = new Vector3(Math.Abs(s.x), Math.Abs(s.y), 1);
                 if (c is BoxCollider2D b) shapes.Add((c, Body(c), p, new Vector2(b.size.x * s.x / 2, b.size.y * s.y / 2), -1));
                 else if (c is CircleCollider2D cc) shapes.Add((c, Body(c), p, Vector2.zero, cc.radius * Math.Max(s.x, s.y)));

@@ -15,11 +15,10 @@ namespace UnityEngine
         public static bool operator ==(Object a, Object b) => Dead(a) ? Dead(b) : !Dead(b) && ReferenceEquals(a, b);
         public static bool operator !=(Object a, Object b) => !(a == b);
         public static implicit operator bool(Object o) => !Dead(o);
-        public override string ToString() => name + " (" + GetType().Name + ")";
 
-        public static T Instantiate<T>(T original) where T : Object => (T)Engine.Clone(original, null, null);
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object => (T)Engine.Clone(original, position, rotation);
-        public static void Destroy(Object obj, float t = 0) => Engine.Destroy(obj, t);
+        public static GameObject Instantiate(GameObject original) => Engine.Clone(original, null, null);
+        public static GameObject Instantiate(GameObject original, Vector3 position, Quaternion rotation) => Engine.Clone(original, position, rotation);
+        public static void Destroy(GameObject obj, float t = 0) => Engine.Destroy(obj, t);
         public static void DontDestroyOnLoad(Object target)
         {
             GameObject g = target is Component c ? c.gameObject : target as GameObject;
@@ -80,7 +79,6 @@ namespace UnityEngine
             return c;
         }
 
-        public bool CompareTag(string t) => tag == t;
         public void SendMessage(string methodName, SendMessageOptions options) => Engine.Send(this, methodName, null, false, options);
         public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) =>
             Engine.Send(this, methodName, value, value != null, options);
@@ -92,8 +90,6 @@ namespace UnityEngine
         }
         static bool Path(GameObject g, string[] p, int i) =>
             g.name == p[i] && (i == 0 || g.transform.parent != null && Path(g.transform.parent.gameObject, p, i - 1));
-        public static GameObject FindWithTag(string tag) => FindGameObjectsWithTag(tag).FirstOrDefault();
-        public static GameObject[] FindGameObjectsWithTag(string tag) => Engine.Live().Where(g => g.activeInHierarchy && g.tag == tag).ToArray();
     }
 
     public class Component : Object
@@ -102,13 +98,9 @@ namespace UnityEngine
         public GameObject gameObject => go;
         public Transform transform => go.transform;
         public override string name { get => go.name; set => go.name = value; }
-        public string tag { get => go.tag; set => go.tag = value; }
+        public string tag => go.tag;
         internal Component CloneRaw() => (Component)MemberwiseClone();
-        public Component GetComponent(Type type) => go.GetComponent(type);
-        public Component GetComponent(string type) => go.GetComponent(type);
         public T GetComponent<T>() => go.GetComponent<T>();
-        public bool CompareTag(string t) => go.tag == t;
-        public void SendMessage(string methodName, SendMessageOptions options) => go.SendMessage(methodName, options);
         public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) => go.SendMessage(methodName, value, options);
     }
 
@@ -178,29 +170,24 @@ namespace UnityEngine
         internal bool awoken, started, onEnabled;
         internal System.Reflection.MethodInfo[] hooks;
 
-        public Coroutine StartCoroutine(IEnumerator routine) => Engine.StartCo(this, routine, null);
         public Coroutine StartCoroutine(string methodName) => StartCoroutine(methodName, null);
         public Coroutine StartCoroutine(string methodName, object value)
         {
             var m = Engine.Method(GetType(), methodName);
             if (m == null) { Engine.Log("Error: Coroutine '" + methodName + "' couldn't be started!"); return null; }
-            if (!gameObject.activeInHierarchy) return Engine.StartCo(this, null, methodName);
-            return Engine.Call(this, m, value, value != null) is IEnumerator e ? Engine.StartCo(this, e, methodName) : null;
+            if (!gameObject.activeInHierarchy) return Engine.StartCo(this, null);
+            return Engine.Call(this, m, value, value != null) is IEnumerator e ? Engine.StartCo(this, e) : null;
         }
-        public void StopCoroutine(string methodName) => Engine.StopCo(c => c.owner == this && c.name == methodName);
-        public void StopAllCoroutines() => Engine.StopCo(c => c.owner == this);
     }
 
-    public class YieldInstruction { }
-    public sealed class WaitForSeconds : YieldInstruction
+    public sealed class WaitForSeconds
     {
         internal float seconds;
         public WaitForSeconds(float seconds) { this.seconds = seconds; }
     }
-    public sealed class Coroutine : YieldInstruction
+    public sealed class Coroutine
     {
         internal MonoBehaviour owner;
-        internal string name;
         internal readonly List<IEnumerator> stack = new List<IEnumerator>();
         internal double until;
         internal int frame;

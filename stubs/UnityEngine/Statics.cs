@@ -2,7 +2,6 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Linq;
 using System.Text.Json;
 
 namespace UnityEngine
@@ -11,16 +10,11 @@ namespace UnityEngine
     {
         public static float timeScale = 1;
         public static float deltaTime { get; internal set; }
-        public static float unscaledDeltaTime { get; internal set; }
-        public static float fixedDeltaTime { get; internal set; } = 0.02f;
-        public static float realtimeSinceStartup { get; internal set; }
-        public static float time => (float)Engine.now;
     }
 
     public static class Input
     {
         public static bool GetKeyDown(KeyCode key) => Engine.keys.Contains(key);
-        public static bool GetKey(KeyCode key) => Engine.keys.Contains(key);
         public static Vector3 mousePosition => new Vector3(Screen.width / 2f, Screen.height / 2f, 0);
         public static bool GetMouseButtonDown(int button) => false;
     }
@@ -32,7 +26,7 @@ namespace UnityEngine
         public static int sleepTimeout;
     }
     public static class QualitySettings { public static int vSyncCount = 1; }
-    public static class SleepTimeout { public const int NeverSleep = -1, SystemSetting = -2; }
+    public static class SleepTimeout { public const int NeverSleep = -1; }
 
     public static class SystemInfo { public static string deviceUniqueIdentifier => "5f3c9a1e7b2d4c8e9a0b6d1f2e3c4a5b"; }
 
@@ -48,17 +42,14 @@ namespace UnityEngine
 
     public static class Debug
     {
-        public static void Log(object message) => Engine.Log(message?.ToString() ?? "Null");
-        public static void LogWarning(object message) => Engine.Log("Warning: " + message);
-        public static void LogError(object message) => Engine.Log("Error: " + message);
+        public static void Log(object message) => Engine.Log(message.ToString());
     }
 
     public static class Random
     {
         static readonly System.Random rng = new System.Random();
         public static int Range(int min, int max) => max <= min ? min : rng.Next(min, max);
-        public static float Range(float min, float max) => min + (max - min) * value;
-        public static float value => (float)rng.Next(0, 1 << 24) / ((1 << 24) - 1);
+        public static float Range(float min, float max) => min + (max - min) * ((float)rng.Next(0, 1 << 24) / ((1 << 24) - 1));
     }
 
     public static class PlayerPrefs
@@ -87,23 +78,19 @@ namespace UnityEngine
         internal static void Reload() { Flush(); d = null; }
         static void Set<T>(Dictionary<string, T> dict, string key, T v) { DeleteKey(key); dict[key] = v; dirty = true; }
 
-        public static int GetInt(string key, int defaultValue = 0) => D().ints.TryGetValue(key, out var v) ? v : defaultValue;
-        public static string GetString(string key, string defaultValue = "") => D().strings.TryGetValue(key, out var v) ? v : defaultValue;
+        public static int GetInt(string key) => D().ints.TryGetValue(key, out var v) ? v : 0;
+        public static string GetString(string key) => D().strings.TryGetValue(key, out var v) ? v : "";
         public static void SetInt(string key, int value) => Set(D().ints, key, value);
         public static void SetString(string key, string value) => Set(D().strings, key, value);
         public static bool HasKey(string key) => D().ints.ContainsKey(key) || d.strings.ContainsKey(key);
         public static void DeleteKey(string key) { D().ints.Remove(key); d.strings.Remove(key); dirty = true; }
         public static void DeleteAll() { D(); d = new Data(); dirty = true; }
-        public static void Save() { D(); Flush(); }
     }
 
     public static class Resources
     {
-        public static T Load<T>(string path) where T : Object
-        {
-            var f = new[] { ".csv", ".txt", ".json", ".bytes" }.Select(e => Path.Combine(AppContext.BaseDirectory, "Resources", path + e)).FirstOrDefault(File.Exists);
-            return f == null || typeof(T) != typeof(TextAsset) ? null : new TextAsset { name = path, text = File.ReadAllText(f) } as T;
-        }
+        public static T Load<T>(string path) where T : Object =>
+            new TextAsset { name = path, text = File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "Resources", path + ".csv")) } as T;
     }
 
     public static class GUI
@@ -114,10 +101,9 @@ namespace UnityEngine
 
     public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
     public enum PlayMode { StopSameLayer = 0, StopAll = 4 }
-    public enum KeyCode { None = 0, Escape = 27 }
+    public enum KeyCode { Escape = 27 }
     public enum SystemLanguage { English = 10 }
 
     [AttributeUsage(AttributeTargets.Field)] public class HideInInspector : Attribute { }
-    [AttributeUsage(AttributeTargets.Field)] public class SerializeField : Attribute { }
     [AttributeUsage(AttributeTargets.Field, AllowMultiple = true)] public class HeaderAttribute : Attribute { public HeaderAttribute(string header) { } }
 }
