@@ -1,5 +1,6 @@
 // The start: registers the scene builders, loads 0_Logo and plays typed lines (stdin or a file).
 //   run <seconds> | send <object> <handler> [int|string] | click <object> | escape | screen | quit
+//   coupon <quantity> | coupon_fail <message> | offerwall <rewardkey> <quantity>  (the Igaworks SDK's answers)
 // <object> is a name or a path tail ("Btn_Turret_3/BTN_UPGRADE"); active objects are preferred.
 // A tap (send, click) or escape is followed by one frame.
 using System;
@@ -31,6 +32,9 @@ public static class Game
 			case "escape": Engine.PressKey(KeyCode.Escape); Engine.Step(Engine.FixedStep); return "";
 			case "screen": return Screen();
 			case "quit": return null;
+			case "coupon": IgaworksUnityAOS.IgaworksUnityPluginAOS.Coupon.Succeed(long.Parse(w[1])); Engine.Step(Engine.FixedStep); return "";
+			case "coupon_fail": IgaworksUnityAOS.IgaworksUnityPluginAOS.Coupon.Fail(w[1]); Engine.Step(Engine.FixedStep); return "";
+			case "offerwall": IgaworksUnityAOS.IgaworksUnityPluginAOS.Adpopcorn.EarnRewardAndClose(w[1], int.Parse(w[2])); Engine.Step(Engine.FixedStep); return "";
 			case "send":
 			case "click":
 				GameObject go = Find(w[1]);
