@@ -4,7 +4,7 @@
 //   GameObject Ob(string name, GameObject parent)
 //   GameObject Prefab(string name)                       asset root (Engine.Prefab); children via Ob(.., prefab)
 //   GameObject Prefab(string name, Action<GameObject> make)  shared asset, made once per Game.Start (cached
-//       by name: E1 and E2 builders get the same one)
+//       by name: the lobby and battle builders get the same one)
 //   T Add<T>(GameObject go, params (string field, int n)[] sizes)   AddComponent + Fill
 //   T Add<T>(GameObject go, Action<T> set, params ...)    AddComponent, set (inspector values), Fill
 //   void Put(Component c, GameObject parent, params string[] fields)  blanks for those fields under parent
