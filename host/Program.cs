@@ -1,6 +1,7 @@
 // The start: registers the scene builders, loads 0_Logo and plays typed lines (stdin or a file).
 //   run <seconds> | send <object> <handler> [int|string] | click <object> | escape | screen | quit
 //   coupon <quantity> | coupon_fail <message> | offerwall <rewardkey> <quantity>  (the Igaworks SDK's answers)
+//   tapjoy <quantity>  (currency earned on the Tapjoy offerwall)
 // <object> is a name or a path tail ("Btn_Turret_3/BTN_UPGRADE"); active objects are preferred.
 // A tap (send, click) or escape is followed by one frame.
 using System;
@@ -35,6 +36,7 @@ public static class Game
 			case "coupon": IgaworksUnityAOS.IgaworksUnityPluginAOS.Coupon.Succeed(long.Parse(w[1])); Engine.Step(Engine.FixedStep); return "";
 			case "coupon_fail": IgaworksUnityAOS.IgaworksUnityPluginAOS.Coupon.Fail(w[1]); Engine.Step(Engine.FixedStep); return "";
 			case "offerwall": IgaworksUnityAOS.IgaworksUnityPluginAOS.Adpopcorn.EarnRewardAndClose(w[1], int.Parse(w[2])); Engine.Step(Engine.FixedStep); return "";
+			case "tapjoy": TapjoyUnity.Tapjoy.currencyBalance += int.Parse(w[1]); return "";
 			case "send":
 			case "click":
 				GameObject go = Find(w[1]);

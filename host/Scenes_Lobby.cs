@@ -362,8 +362,9 @@ public static class Scenes_Lobby
 			m.BTN_GI_STREAM[k] = Ob("GI_STREAM_" + k, free);
 			m.Label_GI_TIME[k] = L("Label_GI_TIME", m.BTN_GI_STREAM[k]);
 		}
-		Add<Btn_Unityads>(B(free, M, "GetUnityAds"));
-		Add<Btn_Unityads>(B(free, M, "GetUnityAds_GOLD"), u => u.GoldForm = true);
+		GameObject video = UnityAds_PELDERIX.instance.gameObject;
+		Add<Btn_Unityads>(B(free, video, "VideVideo_Sliver"));
+		Add<Btn_Unityads>(B(free, video, "VideVideo_Gold"), u => u.GoldForm = true);
 		GameObject coupon = Ob("Coupon_Cymelix");
 		coupon.AddComponent<Coupon_Cymelix>();
 		B(m.Ob_UI_Middle_5_1[1], coupon, "tocou");

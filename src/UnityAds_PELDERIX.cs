@@ -24,6 +24,16 @@ public class UnityAds_PELDERIX : MonoBehaviour {
 		Advertisement.Show(zoneId, new ShowOptions { resultCallback = Result_Buff });
 	}
 
+	public void VideVideo_Sliver()
+	{
+		Advertisement.Show(zoneId, new ShowOptions { resultCallback = Result_Sliver });
+	}
+
+	public void VideVideo_Gold()
+	{
+		Advertisement.Show(zoneId, new ShowOptions { resultCallback = Result_Gold });
+	}
+
 	public void ViewViedeo_reward2x()
 	{
 		Advertisement.Show(zoneId, new ShowOptions { resultCallback = Result_reward2x });
@@ -39,6 +49,18 @@ public class UnityAds_PELDERIX : MonoBehaviour {
 	{
 		if (result == ShowResult.Finished)
 			GameScript_Main.instance.BuyGI_Video();
+	}
+
+	void Result_Sliver(ShowResult result)
+	{
+		if (result == ShowResult.Finished)
+			GameScript_Main.instance.GetUnityAds();
+	}
+
+	void Result_Gold(ShowResult result)
+	{
+		if (result == ShowResult.Finished)
+			GameScript_Main.instance.GetUnityAds_GOLD();
 	}
 
 	void Result_reward2x(ShowResult result)

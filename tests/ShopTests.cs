@@ -76,9 +76,10 @@ public class ShopTests : GameTest
 		Assert.Equal(0.35f, Game.Find("BTN_buy_withgem_0").GetComponent<UISprite>().alpha);
 
 		Exec("click TAB_SHOP_3");
-		int ad = Number("BTN_GetUnityAds_GOLD/Label_SLIVER");
+		int ad = Number("BTN_VideVideo_Gold/Label_SLIVER"), ads = Ads;
 		double gold = Main.gold;
-		Exec("click BTN_GetUnityAds_GOLD");
+		Exec("click BTN_VideVideo_Gold");
+		Assert.Equal(ads + 1, Ads);
 		Assert.Equal(gold + ad, Data.gold);
 		Assert.Contains("SystemMessage(Clone)/Label_This: +" + ad + " GOLD", Exec("screen"));
 	}
@@ -171,8 +172,7 @@ public class ShopTests : GameTest
 		Assert.Equal(130, Data.gem_blue);
 		Assert.Contains(": GET 30 BLUE GEM", Exec("screen"));
 
-		TapjoyUnity.Tapjoy.currencyBalance = 40;
-		Exec("click TAB_FREE_2", "click BTN_Get_Tapjoy", "click BTN_Get_Tapjoy");
+		Exec("tapjoy 40", "click TAB_FREE_2", "click BTN_Get_Tapjoy", "click BTN_Get_Tapjoy");
 		Assert.Equal(170, Data.gem_blue);
 		Assert.Equal(0, TapjoyUnity.Tapjoy.currencyBalance);
 	}
@@ -260,6 +260,12 @@ public class ShopTests : GameTest
 		Assert.Contains("achieve_space10", PlayGameServices.achievements);
 		Exec("click BTN_BOT_3", "click TAB_PLANET_1", "click Btn_goplanet_1/BTN_GO");
 		Assert.True(PlayGameServices.scores["rank_dps"] > 0);
+		RunUntil(() => Application.loadedLevelName == "Battle", 5);
+		Exec("run 3", "click BTN_PAUSE", "click BTN_EXIT");
+		RunUntil(() => Application.loadedLevelName == "GamePlay" && Main != null, 10);
+		Exec("click BTN_BOT_5", "click TAB_OPTION_1", "click BTN_toachieve", "click BTN_toleader");
+		Assert.Contains("Achievements: achieve_space10", Log);
+		Assert.Contains("Leaderboards: rank_dps " + PlayGameServices.scores["rank_dps"], Log);
 	}
 
 	[Fact]

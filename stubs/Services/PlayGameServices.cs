@@ -1,6 +1,7 @@
 // Stand-in for Prime31's Play Game Services plugin (PlayGameServices, GPGManager): sign-in, snapshots, scores, achievements.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 
 namespace Prime31
@@ -24,8 +25,10 @@ namespace Prime31
 
 		public static bool isSignedIn() { return signedIn; }
 		public static void authenticate() { signedIn = true; }
-		public static void showAchievements() { }
-		public static void showLeaderboards() { }
+		// The service's screens: what was unlocked and submitted.
+		public static void showAchievements() { Debug.Log("Achievements: " + string.Join(", ", achievements)); }
+
+		public static void showLeaderboards() { Debug.Log("Leaderboards: " + string.Join(", ", scores.Select(s => s.Key + " " + s.Value))); }
 
 		public static void submitScore(string leaderboardId, long score)
 		{

@@ -1,4 +1,4 @@
-// Stand-in for the Tapjoy SDK (TapjoyUnity): placements request and show; currency 0 unless a test supplies it.
+// Stand-in for the Tapjoy SDK (TapjoyUnity): placements request and show; currency 0 until the host or a test supplies it.
 using System;
 
 namespace TapjoyUnity
@@ -15,7 +15,7 @@ namespace TapjoyUnity
 
 	public static class Tapjoy
 	{
-		// Earned offerwall currency; a test sets it to supply a reward.
+		// Earned offerwall currency; the host's `tapjoy` line or a test adds to it.
 		public static int currencyBalance;
 
 		public static Action<string, int> OnGetCurrencyBalanceResponse;

@@ -18,6 +18,7 @@ namespace UnityEngine.Advertisements
 		public static void Show(string placementId, ShowOptions options)
 		{
 			shown.Add(placementId);
+			Debug.Log("Unity Ads: " + placementId + " watched to the end");
 			options.resultCallback(ShowResult.Finished);
 		}
 	}
