@@ -16,8 +16,6 @@ public static class Scenes_Lobby
 	// ---- 0_Logo: the managers kept across scenes, then a fade to GamePlay
 	public static void Logo()
 	{
-		// A second 0_Logo (resetall) starts afresh, like a new launch: the kept managers go at the frame's end.
-		foreach (GameObject g in Engine.SceneObjects.Where(g => g.transform.parent == null).ToList()) UnityEngine.Object.Destroy(g);
 		Add<DataManager>(Ob("DataManager"), d => d.ThisScene = "0_Logo");
 		Add<DataBaseScript>(Ob("DataBaseScript"));
 		Add<DataTableManager>(Ob("DataTableManager"));
@@ -200,9 +198,9 @@ public static class Scenes_Lobby
 		GameScript_Main m = M.AddComponent<GameScript_Main>();
 		GameObject field = Ob("Field");
 		GameObject player = Ob("Player", field);
-		player.transform.position = new Vector3(0, -3, 0);
+		player.transform.position = Vector3.zero;   // where SetCamPos puts it back when a panel opens
 		player.AddComponent<Rigidbody2D>();
-		Add<Done_PlayerController>(player, p => { p.speed = 5; p.movespeed = 2; p.boundary = new Done_Boundary { xMin = -2, xMax = 2, zMin = -3, zMax = -3 }; });
+		Add<Done_PlayerController>(player, p => { p.speed = 5; p.movespeed = 2; p.boundary = new Done_Boundary { xMin = -2, xMax = 2, zMin = 0, zMax = 0 }; });
 		m.PlayerOb = player;
 		m.EF_MAG = Ob("EF_MAG", player);
 		Trigger<CircleCollider2D>(m.EF_MAG, "MAG", false).radius = 8;
@@ -218,7 +216,7 @@ public static class Scenes_Lobby
 		{
 			m.TurretOb[i] = Turret("Turret_" + i, i == 0 ? player : field, bims, i == 0);
 			// the main gun sits on the ship, where pickups home in (Item_Ob pays on touching a TURRET)
-			m.TurretOb[i].transform.position = i == 0 ? player.transform.position : new Vector3(xs[i % 5], -3.4f - 0.2f * (i / 5), 0);
+			m.TurretOb[i].transform.position = i == 0 ? player.transform.position : new Vector3(xs[i % 5], -0.4f - 0.2f * (i / 5), 0);
 		}
 		// slot 0 of the ships and items is never switched by the game: a blank ship and the magnet's slot
 		m.ShipOb = new GameObject[11];
@@ -226,7 +224,7 @@ public static class Scenes_Lobby
 		for (int i = 1; i < 11; i++)
 		{
 			GameObject s = m.ShipOb[i] = Ob("Fship_" + i, field);
-			s.transform.position = new Vector3(0, -2.2f, 0);
+			s.transform.position = new Vector3(0, 0.8f, 0);
 			Add<PlayerF_AI>(s, a => { a.Speed = 1; a.WaitTime = 2; a.Ob_Turret = new[] { Turret("Gun", s, bims, false) }; });
 		}
 		m.OB_ITEM_ETC = new GameObject[7];
@@ -234,7 +232,7 @@ public static class Scenes_Lobby
 		for (int i = 1; i < 7; i++)
 		{
 			m.OB_ITEM_ETC[i] = Turret("ItemOb_" + i, field, bims, false);
-			m.OB_ITEM_ETC[i].transform.position = new Vector3(xs[i % 5], -2.6f, 0);
+			m.OB_ITEM_ETC[i].transform.position = new Vector3(xs[i % 5], 0.4f, 0);
 		}
 		m.MShipOb = Obs("MShip_", player.transform, 42);
 		m.Cam_2D = Ob("Cam_2D").AddComponent<Animator>();
@@ -309,9 +307,9 @@ public static class Scenes_Lobby
 		foreach (int i in new[] { 0, 1, 10, 20, 30, 40, 50, 60, 70, 80, 90, 100 })
 			Row<Btn_gospace>(i == 0 ? "Btn_gospace_max" : "Btn_gospace_" + i, m.UI_T_Inven_Planet[0],
 				r => { r.Now_Bool = i == 0; r.NUMTHIS = i; r.BTN_GO_boxcollider = r.BTN_GO.GetComponent<BoxCollider>(); }, "BTN_GO=gospace");
-		foreach (int i in dt.refPlanetBattle.Keys)
+		foreach (int i in dt.refPlanetBattle.Keys.Where(k => k > 0))   // rows start at 1; the tables keep key 0
 			Row<Btn_goplanet>("Btn_goplanet_" + i, m.UI_T_Inven_Planet[1], r => { r.NUMTHIS = i; r.BTN_GO_boxcollider = r.BTN_GO.GetComponent<BoxCollider>(); }, "BTN_GO=go_planet");
-		foreach (int i in dt.refBossRaid.Keys)
+		foreach (int i in dt.refBossRaid.Keys.Where(k => k > 0))
 			Row<Btn_gobossraid>("Btn_gobossraid_" + i, m.UI_T_Inven_Planet[2], r =>
 			{
 				r.NUMTHIS = i; r.BTN_GO_boxcollider = r.BTN_GO.GetComponent<BoxCollider>();

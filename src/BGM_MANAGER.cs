@@ -8,8 +8,11 @@ public class BGM_MANAGER : MonoBehaviour
 	public AudioSource Audio_Effect;
 	public AudioClip[] Bgm_Clip;
 
+	// A new 0_Logo makes this again: the newer one replaces the kept one.
 	void Awake()
 	{
+		if (instance != null)
+			Destroy(instance.gameObject);
 		instance = this;
 		DontDestroyOnLoad(gameObject);
 	}

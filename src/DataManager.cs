@@ -266,5 +266,6 @@ public class DataManager : Singleton<DataManager>
 	public void Delete_AllData()
 	{
 		PlayerPrefsPro2.DeleteAll ();
+		Destroy (gameObject);
 	}
 }

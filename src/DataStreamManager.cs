@@ -14,8 +14,11 @@ public class DataStreamManager : MonoBehaviour
 	public float[] TimeBuff = new float[20];
 	public bool[] BuffBool = new bool[20];
 
+	// A new 0_Logo makes this again: the newer one replaces the kept one.
 	void Awake()
 	{
+		if (instance != null)
+			Destroy(instance.gameObject);
 		instance = this;
 		DontDestroyOnLoad(gameObject);
 	}

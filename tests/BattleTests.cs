@@ -43,6 +43,7 @@ public class BattleTests : GameTest
 		Assert.True(t1 > 0 && t2 > 0);
 
 		Exec("click BTN_BOT_3", "run 0.2", "click TAB_PLANET_1", "run 0.2");
+		Assert.DoesNotContain("Btn_goplanet_0/", Exec("screen"));   // rows start at planet 1
 		Assert.EndsWith("is locked", Game.Exec("click Btn_goplanet_2/BTN_GO"));   // nothing cleared yet
 		Exec("click Btn_goplanet_1/BTN_GO");
 		Assert.Equal(t1 - 1, Data.NormalTicket);

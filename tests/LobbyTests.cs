@@ -57,16 +57,31 @@ public class LobbyTests : GameTest
 		Assert.False(Main.InTutorialing);
 	}
 
+	// A new install on a device in that language.
+	void FirstStartIn(string culture)
+	{
+		PlayerPrefs.DeleteAll();
+		System.Globalization.CultureInfo.CurrentUICulture = new System.Globalization.CultureInfo(culture);
+		Game.Start(Engine.PrefsPath);
+		Exec("run 0.3");
+	}
+
 	[Fact]
 	public void Job02_language_table_sets_label_texts_and_fonts()
 	{
-		PlayerPrefs.SetInt("Language", 1);
-		Game.Start(Engine.PrefsPath);
-		Exec("run 0.3");
+		System.Globalization.CultureInfo machine = System.Globalization.CultureInfo.CurrentUICulture;
+		try
+		{
+			FirstStartIn("ja-JP");   // no Japanese column: English
+			Exec("run 3", "escape", "run 0.1");
+			Assert.Equal("TURRET", Text("BTN_BOT_0/Label"));
+			FirstStartIn("ko-KR");
+		}
+		finally { System.Globalization.CultureInfo.CurrentUICulture = machine; }
 		string tip = Text("TipText/Label_TipText");
 		Assert.Contains(tip, Enumerable.Range(110, 5).Select(DataTableManager.Instance.GetLanguageData));
 
-		Exec("run 3", "click BTN_BOT_5", "click TAB_OPTION_1");
+		Exec("run 3", "escape", "run 0.1", "click BTN_BOT_5", "click TAB_OPTION_1");
 		UILabel tab = Ob("BTN_BOT_0/Label").GetComponent<UILabel>();
 		Assert.Equal("터렛", tab.text);
 		Assert.Same(FontManager.Instance.Font_UI[1], tab.trueTypeFont);
@@ -139,6 +154,9 @@ public class LobbyTests : GameTest
 	public void Job04_pickups_home_in_and_pay_on_a_turret_and_the_magnet_pulls_at_once()
 	{
 		EndTutorial();
+		Exec("click BTN_BOT_0", "escape");   // an open panel puts the ship back at the origin: the turret rows stay just below it
+		Assert.Equal(Vector3.zero, Main.PlayerOb.transform.position);
+		Assert.InRange(Main.TurretOb[1].transform.position.y, -1f, 0f);
 		GameObject drop = InGameObManager.instance.Ob_Item[0];
 		double gold = Main.gold;
 		GameObject item = UnityEngine.Object.Instantiate(drop, new Vector3(1.5f, 3, 0), Quaternion.identity);
@@ -407,5 +425,13 @@ public class LobbyTests : GameTest
 		Assert.Equal(0, Data.sliver);
 		Assert.Equal(0, Main.LV);
 		Assert.True(Main.InTutorialing);
+		// the kept managers that 0_Logo made again run once: one ticket timer, one music
+		Assert.Single(Engine.SceneObjects, g => g.GetComponent<DataStreamManager>() != null);
+		Assert.Single(Engine.SceneObjects, g => g.GetComponent<BGM_MANAGER>() != null);
+
+		Exec("escape", "send GameScript_Main SaveAllData_InDataManager");
+		Restart();
+		Assert.Equal(0, Data.Maxstageclear_normal);
+		Assert.Equal(0, Data.material_etc[7]);
 	}
 }

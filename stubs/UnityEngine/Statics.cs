@@ -1,6 +1,7 @@
 // Stand-in for the Unity engine: Time, Input, Screen, Application, PlayerPrefs, Resources, Random, Debug, enums, attributes.
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Text.Json;
 
@@ -34,7 +35,9 @@ namespace UnityEngine
     {
         public static string loadedLevelName { get; internal set; } = "";
         public static int targetFrameRate = -1;
-        public static SystemLanguage systemLanguage => SystemLanguage.English;
+        // The device's language: the machine's UI culture (LANG), Unknown when it has no name here.
+        public static SystemLanguage systemLanguage =>
+            Enum.TryParse(CultureInfo.GetCultureInfo(CultureInfo.CurrentUICulture.TwoLetterISOLanguageName).EnglishName, out SystemLanguage l) ? l : SystemLanguage.Unknown;
         public static void LoadLevel(string name) => Engine.loadNext = name;
         public static void OpenURL(string url) => Engine.Log("OpenURL: " + url);
         public static void Quit() => Engine.Log("Application.Quit");
@@ -102,7 +105,7 @@ namespace UnityEngine
     public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
     public enum PlayMode { StopSameLayer = 0, StopAll = 4 }
     public enum KeyCode { Escape = 27 }
-    public enum SystemLanguage { English = 10 }
+    public enum SystemLanguage { Chinese = 6, English = 10, German = 15, Indonesian = 20, Japanese = 22, Korean = 23, Portuguese = 28, Russian = 30, Thai = 36, Vietnamese = 39, Unknown = 42 }
 
     [AttributeUsage(AttributeTargets.Field)] public class HideInInspector : Attribute { }
     [AttributeUsage(AttributeTargets.Field, AllowMultiple = true)] public class HeaderAttribute : Attribute { public HeaderAttribute(string header) { } }
