@@ -25,7 +25,12 @@ public class BattleTests : GameTest
 		RunUntil(() => Scene == "Battle" && Battle.GameState == GameState.Act, 10);
 	}
 
-	void WinBattle() => RunUntil(() => Battle.GameState == GameState.Win, 90);
+	// The state turns Win in a coroutine, after the panels' Update: one more frame shows them.
+	void WinBattle()
+	{
+		RunUntil(() => Battle.GameState == GameState.Win, 90);
+		Exec("run 0.1");
+	}
 
 	void ExitToLobby()
 	{
@@ -86,7 +91,7 @@ public class BattleTests : GameTest
 		Assert.Equal(0, Data.NormalTicket);
 		RunUntil(() => Mission.BOSS_BOOL, 40);   // the boss comes after the wave
 		Assert.True(Mission.Out_Enemy > Mission.Max_Enemy);
-		Assert.Contains("OB_BAR_BOSSHP/Label_Boss_Hp", Exec("screen"));
+		Assert.Contains("OB_BAR_BOSSHP/Label_Boss_Hp", Exec("run 0.1", "screen"));   // the boss fills its bar in its first Update
 
 		WinBattle();
 		GameScript_Battle_Game b = Battle;

@@ -16,6 +16,7 @@ public abstract class GameTest : IDisposable
 	protected GameTest()
 	{
 		Engine.Log = Log.Add;
+		System.Globalization.CultureInfo.CurrentUICulture = System.Globalization.CultureInfo.GetCultureInfo("en-US");   // a device in English, whatever the machine's LANG
 		Prime31.PlayGameServices.signedIn = false;
 		Prime31.PlayGameServices.snapshots.Clear();
 		GoogleIAB.nextPurchasePaid = false;

@@ -69,15 +69,10 @@ public class LobbyTests : GameTest
 	[Fact]
 	public void Job02_language_table_sets_label_texts_and_fonts()
 	{
-		System.Globalization.CultureInfo machine = System.Globalization.CultureInfo.CurrentUICulture;
-		try
-		{
-			FirstStartIn("ja-JP");   // no Japanese column: English
-			Exec("run 3", "escape", "run 0.1");
-			Assert.Equal("TURRET", Text("BTN_BOT_0/Label"));
-			FirstStartIn("ko-KR");
-		}
-		finally { System.Globalization.CultureInfo.CurrentUICulture = machine; }
+		FirstStartIn("ja-JP");   // no Japanese column: English
+		Exec("run 3", "escape", "run 0.1");
+		Assert.Equal("TURRET", Text("BTN_BOT_0/Label"));
+		FirstStartIn("ko-KR");
 		string tip = Text("TipText/Label_TipText");
 		Assert.Contains(tip, Enumerable.Range(110, 5).Select(DataTableManager.Instance.GetLanguageData));
 
