@@ -400,7 +400,7 @@ public static class Scenes_Lobby
 		tk.CSVNUM = 36; tk.BACKWARD = " :";
 		foreach (string h in new[] { "totest_get", "tostageclear", "totestlvup", "toticket_test", "resetall" }) B(m.UI_T_Inven_Option[2], M, h);
 
-		// 6 fighter ships and the mothership book (a bag slot crafts its ship from the souls, a book slot selects it)
+		// 6 fighter ships and the mothership book (a bag slot shows its souls, a book slot selects its ship)
 		GameObject p6 = m.UI_OPEN_INVEN[6];
 		m.UI_T_Inven_Iship = Tabs(p6, "ISHIP", "SelectIShipInven", 2, out m.Sprite_T_Iship);
 		for (int i = 1; i <= 10; i++)
@@ -409,7 +409,7 @@ public static class Scenes_Lobby
 		for (int i = 0; i <= 41; i++)
 			for (int bag = 0; bag < 2; bag++)
 				if (i > 0 || bag == 1)
-					Row<Lobby_Book_Mship>("Lobby_Book_Mship_" + i, m.UI_T_Inven_Book[bag], r => { r.Numb = i; r.InBag = bag == 1; r.Sprite_Flame = new UISprite[2]; r.OB_ACTIVE = Btn("OB_ACTIVE", r.gameObject, M, bag == 1 ? "BMS" : "SMS", i); });
+					Row<Lobby_Book_Mship>("Lobby_Book_Mship_" + i, m.UI_T_Inven_Book[bag], r => { r.Numb = i; r.InBag = bag == 1; r.Sprite_Flame = new UISprite[2]; if (bag == 0) r.OB_ACTIVE = Btn("OB_ACTIVE", r.gameObject, M, "SMS"); });
 
 		// the other panels: closed, pause, loading, save, load, tutorial
 		m.UI_CLOSE = Ob("UI_CLOSE", M);

@@ -146,6 +146,8 @@ public class Enemy_stone_battle : MonoBehaviour {
 		{
 			if(GetRandomPersent <= planet_persent)
 			{
+				GameObject Ob_Item_Cp = Instantiate(InGameObManager.instance.Ob_Item[6],transform.position,transform.rotation) as GameObject;
+				Ob_Item_Cp.SendMessage("GetNum_",1, SendMessageOptions.DontRequireReceiver);
 				
 			}
 		}

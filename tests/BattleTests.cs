@@ -117,7 +117,11 @@ public class BattleTests : GameTest
 		EndTutorial();
 		int mat = Data.material_etc[DataTableManager.Instance.refBossRaid[1].BR_MATERIAL_1_INDEX], mat0 = Data.material_etc[0];
 		StartBattle("go_bossraid");
+		RunUntil(() => Engine.SceneObjects.Any(g => g.GetComponent<Enemy_stone_battle>() != null), 10);
+		foreach (GameObject g in Engine.SceneObjects.Where(g => g.GetComponent<Enemy_stone_battle>() != null))
+			g.GetComponent<Enemy_stone_battle>().planet_persent = 100;   // these stones drop planet stones when killed
 		RunUntil(() => Mission.BOSS_BOOL, 40);
+		Assert.True(Battle.Get_Planet > 0);
 		RunUntil(() => Engine.SceneObjects.Any(g => g.name.StartsWith("Boss_Beam")), 20);   // the boss fires
 
 		WinBattle();

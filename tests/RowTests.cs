@@ -97,6 +97,9 @@ public class RowTests : GameTest
 		Exec("click BTN_BOT_6", "click TAB_ISHIP_1", "click TAB_BOOK_0", "click Lobby_Book_Mship_2/OB_ACTIVE");
 		Assert.Equal(2, Data.NowMShip);
 		Assert.False(Active("Lobby_Book_Mship_3/OB_ACTIVE"));   // not owned: no select in the book
+		mat = Data.material_etc[2];
+		Exec("click TAB_BOOK_1", "click Lobby_Book_Mship_2/OB_ACTIVE");   // the bag only shows the souls
+		Assert.Equal(mat, Data.material_etc[2]);
 	}
 
 	[Fact]
