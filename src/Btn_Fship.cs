@@ -131,8 +131,8 @@ public class Btn_Fship : MonoBehaviour {
 		Label_Dam.text = string.Empty + DataBaseScript.instance.GetFshipData(NUMTHIS)[0];
 		Label_AtSpeed.text = string.Empty + DataBaseScript.instance.GetFshipData(NUMTHIS)[1];
 
-		Label_BuyPrice.text = string.Empty + PriceThis_Upgrade;
-		Label_UpgradePrice.text = string.Empty + buyprice;
+		Label_BuyPrice.text = string.Empty + buyprice;
+		Label_UpgradePrice.text = string.Empty + PriceThis_Upgrade;
 
 		Label_LockText.text = string.Empty + DataBaseScript.instance.GetFshipStringData(NUMTHIS)[1];
 

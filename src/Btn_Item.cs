@@ -159,8 +159,8 @@ public class Btn_Item : MonoBehaviour {
 
 
 
-		Label_BuyPrice.text = string.Empty + PriceThis_Upgrade;
-		Label_UpgradePrice.text = string.Empty + buyprice;
+		Label_BuyPrice.text = string.Empty + buyprice;
+		Label_UpgradePrice.text = string.Empty + PriceThis_Upgrade;
 
 		Label_LockText.text = string.Empty + DataBaseScript.instance.GetItemStringData(NUMTHIS)[1];
 

@@ -119,8 +119,8 @@ public class Btn_Turret : MonoBehaviour
             BTN_ONOFF.SetActive(false);
         }
 
-        Label_BuyPrice.text = string.Empty + PriceThis_Upgrade;
-        Label_UpgradePrice.text = string.Empty + buyprice;
+        Label_BuyPrice.text = string.Empty + buyprice;
+        Label_UpgradePrice.text = string.Empty + PriceThis_Upgrade;
         Label_LockText.text = string.Empty + DataBaseScript.instance.GetTurretStringData(NUMTHIS)[1];
         // The button dims to 0.3 when the player can't afford it. Silver is checked against the
         // upgrade price and red gems against the buy price.

@@ -102,6 +102,7 @@ public class Enemy_Ship_Boss : MonoBehaviour
     {
         if (TimeBarOn)
         {
+            TimeBar.SetActive(true);
             // Sends only when the whole second changes. For example, lasttime going from 9.7 to
             // 8.9 sends 8.
             if ((int)lasttime != RemainTime)
@@ -181,7 +182,9 @@ public class Enemy_Ship_Boss : MonoBehaviour
     IEnumerator WaitNowPos()
     {
         Phase = 2;
-        yield return new WaitForSeconds(WaitTime);
+        // Ends with the shown countdown, which pauses during Skill_2.
+        while (lasttime > 0)
+            yield return null;
         Phase = 3;
     }
 
@@ -212,8 +215,8 @@ public class Enemy_Ship_Boss : MonoBehaviour
 
     public void Damaged(int Damage_)
     {
-        // Hits count only while Ob_Bar is inactive and the spawn shield has ended.
-        if (!Ob_Bar.activeSelf && undead == false)
+        // Hits count only while Ob_Bar is inactive, the spawn shield has ended and the boss is alive.
+        if (!Ob_Bar.activeSelf && undead == false && Hp > 0)
         {
             if (GameScript_Main.instance.GI_ACTIVE[2])
             {

@@ -210,6 +210,9 @@ public class Enemy_Ship_battle : MonoBehaviour {
 	/// </summary>
 	public void Damaged(int Damage_)
 	{
+		// Destroy takes effect at the end of the frame, so later hits on a dead ship pay nothing.
+		if(Hp <= 0)
+			return;
 		Hp -= Damage_;
 
 		Ob_Bar.SetActive(true);

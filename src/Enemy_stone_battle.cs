@@ -156,6 +156,9 @@ public class Enemy_stone_battle : MonoBehaviour {
 
 	public void Damaged(int Damage_)
 	{
+		// Destroy takes effect at the end of the frame, so later hits on a dead enemy pay nothing.
+		if(Hp <= 0)
+			return;
 		Hp -= Damage_;
 
 		Ob_Bar.SetActive(true);

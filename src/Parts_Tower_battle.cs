@@ -86,11 +86,11 @@ public class Parts_Tower_battle : MonoBehaviour {
 	// Update is called once per frame
 	void Update () 
 		{
-				// The muzzle is shown only while GameState is 0. Parented lasers are hidden with
-				// it.
+				// The muzzle is shown only while GameState is 0 and the turret is active. Parented
+				// lasers are hidden with it.
 				if(GameScript_Battle_Game.instance.GameState == 0)
 					{
-					Pos_Bim.gameObject.SetActive(true);
+					Pos_Bim.gameObject.SetActive(Active_This);
 		
 						if(Active_This)
 							{

@@ -88,10 +88,10 @@ public class Spwan_Manager : MonoBehaviour {
 			nowspace_ = 100;
 			}
 
-		// Each full hundred adds 200 levels and one more STAGE_LV multiple. For example, Nowspace
-		// 250 gives STAGE_LV*3+400. Nowspace 200 already uses *3+400, while 199 uses *2+200.
-		addlv_ = (((instance.Nowspace / 100) * 200));
-		addlv_persent = (instance.Nowspace / 100) +1;
+		// Each full hundred adds 200 levels and one more STAGE_LV multiple, from the row after
+		// row 100. For example, Nowspace 250 gives STAGE_LV*3+400, and 200 still uses *2+200.
+		addlv_ = ((((instance.Nowspace - 1) / 100) * 200));
+		addlv_persent = ((instance.Nowspace - 1) / 100) +1;
 
 		if(nowspace_ == 0)
 				nowspace_ = 1;

@@ -111,6 +111,25 @@ public class BattleTests : GameTest
 		Assert.Equal(2, Mission.STAGE_NUMBER);
 	}
 
+	// A stone and a ship of the planet battle take two killing shots in one frame: the second pays nothing.
+	[Fact]
+	public void A_battle_kill_pays_once_when_more_shots_land_in_its_frame()
+	{
+		EndTutorial();
+		StartBattle("go_planet");
+		foreach (GameObject prefab in Mission.OB_ENEMY.Take(2))
+		{
+			GameObject e = UnityEngine.Object.Instantiate(prefab, Mission.Pos_Enemy.position, Quaternion.identity) as GameObject;
+			e.SendMessage("SetLv", 1);
+			int silver = Battle.Get_Silver;
+			e.SendMessage("Damaged", 1000000);
+			Assert.True(Battle.Get_Silver > silver);
+			silver = Battle.Get_Silver;
+			e.SendMessage("Damaged", 1000000);
+			Assert.Equal(silver, Battle.Get_Silver);
+		}
+	}
+
 	[Fact]
 	public void Job30_boss_raid_boss_beams_drops_and_clear()
 	{

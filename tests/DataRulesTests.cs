@@ -5,7 +5,6 @@ using Xunit;
 // The rules DataBaseScript and DataTableManager give the lobby (issue 3), through the game's own calls.
 public class DataRulesTests : GameTest
 {
-	static string Text(string path) => Game.Find(path).GetComponent<UILabel>().text;
 
 	[Fact]
 	public void Turret_upgrade_raises_its_price_and_damage()

@@ -49,6 +49,7 @@ public abstract class GameTest : IDisposable
 
 	protected static DataManager.GameData Data => DataManager.Instance.gameData;
 	protected static GameScript_Main Main => GameScript_Main.instance;
+	protected static string Text(string path) => Game.Find(path).GetComponent<UILabel>().text;
 
 	public void Dispose()
 	{

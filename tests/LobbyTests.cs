@@ -8,7 +8,6 @@ using Xunit;
 public class LobbyTests : GameTest
 {
 	static GameObject Ob(string path) => Game.Find(path);
-	static string Text(string path) => Ob(path).GetComponent<UILabel>().text;
 	static int Clones(string name) => Engine.SceneObjects.Count(g => g.name == name + "(Clone)");
 
 	// Runs `step` seconds at a time until cond holds, at most `seconds`.
@@ -137,12 +136,40 @@ public class LobbyTests : GameTest
 		Exec("run 0.1");
 		Assert.True(sp.bossob_ins_ != null);
 		Assert.Contains("WARNING BOSS", Game.Screen());
+		Enemy_Ship_Boss boss = sp.bossob_ins_.GetComponent<Enemy_Ship_Boss>();
+		Until(() => boss.Phase == 2, 10, 0.5f);
+		Exec("run 1");
+		Assert.True(boss.TimeBar.activeSelf);   // the countdown shows while the boss waits
 		Until(() => Game.Screen().Contains("BOSS ESCAPED"), 40);
 		Assert.True(sp.bossob_ins_ == null);
 		Assert.Equal(30, sp.Nowspace);
 		Assert.Equal(0, sp.KillMonster);
 		Assert.False(sp.Working_);
 		Assert.NotEqual(31, PlayerPrefsPro2.GetClass<DataManager.GameData>("gameData").NowSpace);
+	}
+
+	// Two shots land in the frame of a kill (Destroy waits for the frame's end): the second pays nothing.
+	[Fact]
+	public void A_kill_pays_once_when_more_shots_land_in_its_frame()
+	{
+		EndTutorial();
+		Spwan_Manager sp = Spwan_Manager.instance;
+		Until(() => Engine.SceneObjects.Any(g => g.GetComponent<Enemy_Ship>() != null), 10);
+		GameObject ship = Engine.SceneObjects.First(g => g.GetComponent<Enemy_Ship>() != null);
+		int kills = sp.KillMonster;
+		ship.SendMessage("Damaged", 1000000);
+		double silver = Main.sliver;
+		ship.SendMessage("Damaged", 1000000);
+		Assert.Equal(kills + 1, sp.KillMonster);
+		Assert.Equal(silver, Main.sliver);
+
+		sp.Nowspace = 30;
+		sp.KillMonster = 100;
+		Exec("run 1.5");   // the boss comes, and its spawn shield ends
+		GameObject boss = sp.bossob_ins_;
+		boss.SendMessage("Damaged", 100000000);
+		boss.SendMessage("Damaged", 100000000);
+		Assert.Equal(31, sp.Nowspace);
 	}
 
 	[Fact]

@@ -19,11 +19,19 @@ public class RowTests : GameTest
 
 	static bool Active(string path) => Game.Find(path).activeInHierarchy;
 
+	// A row's buy label shows its buy price and its upgrade label its upgrade price.
+	static void Prices(string row, int[] price)
+	{
+		Assert.Equal(price[0].ToString(), Text(row + "/Label_BuyPrice"));
+		Assert.Equal(price[1].ToString(), Text(row + "/Label_UpgradePrice"));
+	}
+
 	[Fact]
 	public void Job08_turret_row_buys_upgrades_and_switches()
 	{
 		DebugTo(2);
 		Exec("click BTN_BOT_0", "click TAB_TURRET_0");
+		Prices("Btn_Turret_2", DataBaseScript.instance.GetTurretPrice(2));
 		int gem = Main.redgem;
 		Exec("click Btn_Turret_2/BTN_BUY");
 		Assert.True(Data.turrethave[2]);
@@ -44,7 +52,9 @@ public class RowTests : GameTest
 	public void Job09_fighter_ship_row_buys_upgrades_and_switches()
 	{
 		DebugTo(4);
-		Exec("click BTN_BOT_6", "click TAB_ISHIP_0", "click Btn_Fship_1/BTN_BUY");
+		Exec("click BTN_BOT_6", "click TAB_ISHIP_0");
+		Prices("Btn_Fship_1", DataBaseScript.instance.GetFshipPrice(1));
+		Exec("click Btn_Fship_1/BTN_BUY");
 		Assert.True(Data.fshiphave[1]);
 		Assert.True(Data.fship_onoff[1]);
 		Assert.True(Main.ShipOb[1].activeSelf);
@@ -61,6 +71,7 @@ public class RowTests : GameTest
 	{
 		DebugTo(8);
 		Exec("click BTN_BOT_0", "click TAB_TURRET_3");
+		Prices("Btn_Item_1", DataBaseScript.instance.GetItemPrice(1));
 		int planet = Main.planet;
 		Exec("click Btn_Item_1/BTN_BUY");
 		Assert.True(Data.Item_Have[1]);
