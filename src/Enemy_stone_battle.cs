@@ -195,8 +195,9 @@ public class Enemy_stone_battle : MonoBehaviour {
 		{
 			Vector3 fxpos =  new Vector3(0.0f,0.2f,0.0f);			
 			// Contact with the planet deals Damage and removes the enemy without paying silver or
-			// dropping items.
+			// dropping items, even for a hit later in this frame.
 			other.gameObject.SendMessage("Damaged",Damage, SendMessageOptions.DontRequireReceiver);
+			Hp = 0;
 			
 			Instantiate(FX_DIE,transform.position,transform.rotation);
 			Destroy(gameObject);

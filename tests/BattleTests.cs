@@ -112,6 +112,7 @@ public class BattleTests : GameTest
 	}
 
 	// A stone and a ship of the planet battle take two killing shots in one frame: the second pays nothing.
+	// Nor does a shot in the frame a stone reaches the planet.
 	[Fact]
 	public void A_battle_kill_pays_once_when_more_shots_land_in_its_frame()
 	{
@@ -128,6 +129,13 @@ public class BattleTests : GameTest
 			e.SendMessage("Damaged", 1000000);
 			Assert.Equal(silver, Battle.Get_Silver);
 		}
+		// a stone that reaches the planet pays nothing for a shot in that frame
+		GameObject stone = UnityEngine.Object.Instantiate(Mission.OB_ENEMY[0], Mission.Pos_Enemy.position, Quaternion.identity) as GameObject;
+		stone.SendMessage("SetLv", 1);
+		int paid = Battle.Get_Silver;
+		stone.SendMessage("OnTriggerEnter2D", Engine.SceneObjects.First(g => g.tag == "PLANET").GetComponent<Collider2D>());
+		stone.SendMessage("Damaged", 1000000);
+		Assert.Equal(paid, Battle.Get_Silver);
 	}
 
 	[Fact]
