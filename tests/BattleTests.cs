@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.Advertisements;
 using Xunit;
 
-// Battle jobs 28-31: tickets into the battle, planet battle, boss raid, the battle's own buttons.
+// Battles: tickets into the battle, planet battle, boss raid, the battle's own buttons.
 public class BattleTests : GameTest
 {
 	static GameScript_Battle_Game Battle => GameScript_Battle_Game.instance;
@@ -39,7 +39,7 @@ public class BattleTests : GameTest
 	}
 
 	[Fact]
-	public void Job28_planet_and_raid_rows_spend_a_ticket_and_load_the_battle()
+	public void Planet_and_raid_rows_spend_a_ticket_and_load_the_battle()
 	{
 		EndTutorial();
 		for (int i = 0; i < 9; i++) Exec("send GameScript_Main totest_get");
@@ -81,7 +81,7 @@ public class BattleTests : GameTest
 	}
 
 	[Fact]
-	public void Job29_planet_battle_waves_boss_red_gems_and_clear_save()
+	public void Planet_battle_waves_boss_red_gems_and_clear_save()
 	{
 		EndTutorial();
 		for (int i = 0; i < 5; i++) Exec("send GameScript_Main totest_get");   // level 5: the planet tab opens in the next lobby
@@ -139,7 +139,7 @@ public class BattleTests : GameTest
 	}
 
 	[Fact]
-	public void Job30_boss_raid_boss_beams_drops_and_clear()
+	public void Boss_raid_boss_beams_drops_and_clear()
 	{
 		EndTutorial();
 		int mat = Data.material_etc[DataTableManager.Instance.refBossRaid[1].BR_MATERIAL_1_INDEX], mat0 = Data.material_etc[0];
@@ -164,7 +164,7 @@ public class BattleTests : GameTest
 	}
 
 	[Fact]
-	public void Job31_pause_resume_skills_exit_and_doubled_reward()
+	public void Pause_resume_skills_exit_and_doubled_reward()
 	{
 		EndTutorial();
 		Exec("send GameScript_Main totest_get", "send GameScript_Main SK_BUY 1", "send GameScript_Main SK_BUY 2", "send GameScript_Main SK_BUY 3");

@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// The rules DataBaseScript and DataTableManager give the lobby (issue 3), through the game's own calls.
+// The rules DataBaseScript and DataTableManager give the lobby, through the game's own calls.
 public class DataRulesTests : GameTest
 {
 

@@ -4,7 +4,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Lobby jobs 1-7 and 24-27 of GAME.md, played through the host's typed lines.
+// The lobby: save, language, idle field, pickups, levels, skills, panels, info, links, badges and debug, played through the host's typed lines.
 public class LobbyTests : GameTest
 {
 	static GameObject Ob(string path) => Game.Find(path);
@@ -33,7 +33,7 @@ public class LobbyTests : GameTest
 	}
 
 	[Fact]
-	public void Job01_first_start_creates_encrypted_save_and_next_start_loads_it()
+	public void First_start_creates_encrypted_save_and_next_start_loads_it()
 	{
 		Assert.True(PlayerPrefsPro2.HasKey("gameData"));
 		Assert.Contains(Log, l => l.StartsWith("Data Create"));
@@ -66,7 +66,7 @@ public class LobbyTests : GameTest
 	}
 
 	[Fact]
-	public void Job02_language_table_sets_label_texts_and_fonts()
+	public void Language_table_sets_label_texts_and_fonts()
 	{
 		FirstStartIn("ja-JP");   // no Japanese column: English
 		Exec("run 3", "escape", "run 0.1");
@@ -87,7 +87,7 @@ public class LobbyTests : GameTest
 	}
 
 	[Fact]
-	public void Job03_idle_field_waves_pay_and_a_killed_boss_advances_the_space()
+	public void Idle_field_waves_pay_and_a_killed_boss_advances_the_space()
 	{
 		// a save at space 5 with turret 1 upgraded, so the boss dies in time
 		Data.NowSpace = 5;
@@ -173,7 +173,7 @@ public class LobbyTests : GameTest
 	}
 
 	[Fact]
-	public void Job04_pickups_home_in_and_pay_on_a_turret_and_the_magnet_pulls_at_once()
+	public void Pickups_home_in_and_pay_on_a_turret_and_the_magnet_pulls_at_once()
 	{
 		EndTutorial();
 		Exec("click BTN_BOT_0", "escape");   // an open panel puts the ship back at the origin: the turret rows stay just below it
@@ -204,7 +204,7 @@ public class LobbyTests : GameTest
 	}
 
 	[Fact]
-	public void Job05_level_up_refills_tickets_unlocks_shows_popup_and_opens_new_tab()
+	public void Level_up_refills_tickets_unlocks_shows_popup_and_opens_new_tab()
 	{
 		EndTutorial();
 		Assert.Contains("is locked", Game.Exec("click BTN_BOT_4"));
@@ -243,7 +243,7 @@ public class LobbyTests : GameTest
 	}
 
 	[Fact]
-	public void Job06_lobby_skills_fire_and_charge_by_hits_and_skill_items()
+	public void Lobby_skills_fire_and_charge_by_hits_and_skill_items()
 	{
 		EndTutorial();
 		Main.gold = 1000;
@@ -293,7 +293,7 @@ public class LobbyTests : GameTest
 	}
 
 	[Fact]
-	public void Job07_panels_tabs_escape_and_tutorial()
+	public void Panels_tabs_escape_and_tutorial()
 	{
 		Assert.Equal(9, Main.State_OC);
 		Assert.True(Main.UI_TUTORIAL.activeSelf);
@@ -322,7 +322,7 @@ public class LobbyTests : GameTest
 	}
 
 	[Fact]
-	public void Job07_options_damage_and_gold_text_banner_music_and_effects()
+	public void Options_damage_and_gold_text_banner_music_and_effects()
 	{
 		EndTutorial();
 		AdMobAndroid.banner = null;
@@ -354,7 +354,7 @@ public class LobbyTests : GameTest
 	}
 
 	[Fact]
-	public void Job24_info_panel_shows_player_and_session_totals()
+	public void Info_panel_shows_player_and_session_totals()
 	{
 		EndTutorial();
 		LevelUp();
@@ -380,7 +380,7 @@ public class LobbyTests : GameTest
 	}
 
 	[Fact]
-	public void Job25_links_open_and_exit_saves_and_quits()
+	public void Links_open_and_exit_saves_and_quits()
 	{
 		EndTutorial();
 		Exec("click BTN_BOT_5", "click TAB_OPTION_1");
@@ -401,7 +401,7 @@ public class LobbyTests : GameTest
 	}
 
 	[Fact]
-	public void Job26_red_badges_follow_what_is_affordable_and_tabs_unlock_by_level()
+	public void Red_badges_follow_what_is_affordable_and_tabs_unlock_by_level()
 	{
 		EndTutorial();
 		GameObject badge = Ob("UI_RED_TURRET_BOT");
@@ -424,7 +424,7 @@ public class LobbyTests : GameTest
 	}
 
 	[Fact]
-	public void Job27_debug_buttons_grant_clear_level_ticket_and_reset()
+	public void Debug_buttons_grant_clear_level_ticket_and_reset()
 	{
 		EndTutorial();
 		Exec("click BTN_BOT_5", "click TAB_OPTION_2", "click BTN_totest_get");

@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Jobs 8-14, 21, 22: the lobby's rows driven through their buttons, and the refusals they rest on.
+// The lobby's rows driven through their buttons, and the refusals they rest on.
 public class RowTests : GameTest
 {
 	public RowTests() => EndTutorial();
@@ -27,7 +27,7 @@ public class RowTests : GameTest
 	}
 
 	[Fact]
-	public void Job08_turret_row_buys_upgrades_and_switches()
+	public void Turret_row_buys_upgrades_and_switches()
 	{
 		DebugTo(2);
 		Exec("click BTN_BOT_0", "click TAB_TURRET_0");
@@ -49,7 +49,7 @@ public class RowTests : GameTest
 	}
 
 	[Fact]
-	public void Job09_fighter_ship_row_buys_upgrades_and_switches()
+	public void Fighter_ship_row_buys_upgrades_and_switches()
 	{
 		DebugTo(4);
 		Exec("click BTN_BOT_6", "click TAB_ISHIP_0");
@@ -67,7 +67,7 @@ public class RowTests : GameTest
 	}
 
 	[Fact]
-	public void Job10_item_row_buys_with_planets_upgrades_and_switches()
+	public void Item_row_buys_with_planets_upgrades_and_switches()
 	{
 		DebugTo(8);
 		Exec("click BTN_BOT_0", "click TAB_TURRET_3");
@@ -86,7 +86,7 @@ public class RowTests : GameTest
 	}
 
 	[Fact]
-	public void Job11_mothership_craft_upgrade_select_and_book()
+	public void Mothership_craft_upgrade_select_and_book()
 	{
 		DebugTo(4);
 		int mat = Data.material_etc[2];
@@ -114,7 +114,7 @@ public class RowTests : GameTest
 	}
 
 	[Fact]
-	public void Job12_skill_is_learned_then_upgraded_with_gold()
+	public void Skill_is_learned_then_upgraded_with_gold()
 	{
 		DebugTo(2);
 		Exec("click BTN_BOT_2", "click TAB_MSHIP_1", "click TAB_SKILL_0");
@@ -132,7 +132,7 @@ public class RowTests : GameTest
 	}
 
 	[Fact]
-	public void Job13_research_upgrade_raises_ticket_maximum()
+	public void Research_upgrade_raises_ticket_maximum()
 	{
 		DebugTo(9);
 		int max = DataStreamManager.instance.max_ticket_1_ins;
@@ -146,7 +146,7 @@ public class RowTests : GameTest
 	}
 
 	[Fact]
-	public void Job14_magnet_is_bought_with_blue_gems_and_switched()
+	public void Magnet_is_bought_with_blue_gems_and_switched()
 	{
 		DebugTo(8);
 		Exec("click BTN_BOT_0", "click TAB_TURRET_3");
@@ -164,7 +164,7 @@ public class RowTests : GameTest
 	}
 
 	[Fact]
-	public void Job21_gospace_moves_the_field_to_a_cleared_space()
+	public void Gospace_moves_the_field_to_a_cleared_space()
 	{
 		DebugTo(5);
 		Exec("click BTN_BOT_3", "click TAB_PLANET_0");
@@ -176,7 +176,7 @@ public class RowTests : GameTest
 	}
 
 	[Fact]
-	public void Job22_return_all_data_resets_for_planets()
+	public void Return_all_data_resets_for_planets()
 	{
 		DebugTo(5);
 		Exec("click BTN_BOT_0", "click TAB_TURRET_0", "click Btn_Turret_2/BTN_BUY", "click Btn_Turret_1/BTN_UPGRADE");

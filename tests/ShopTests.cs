@@ -6,7 +6,7 @@ using UnityEngine;
 using UnityEngine.Advertisements;
 using Xunit;
 
-// Shop, ads, in-app purchases, coupon/offerwall rewards, ticket timers and cloud save (jobs 15-20, 23).
+// Shop, ads, in-app purchases, coupon/offerwall rewards, ticket timers and cloud save.
 public class ShopTests : GameTest
 {
 	// Level 5 by the debug button (shop at 1, ship material at 3, planets at 5), each popup closed;
@@ -31,7 +31,7 @@ public class ShopTests : GameTest
 	}
 
 	[Fact]
-	public void Job15_ad_buffs_pay_and_run_their_timers()
+	public void Ad_buffs_pay_and_run_their_timers()
 	{
 		EndTutorial();
 		Level5();
@@ -59,7 +59,7 @@ public class ShopTests : GameTest
 	}
 
 	[Fact]
-	public void Job16_gem_packs_and_ad_rewards_pay_what_their_labels_show()
+	public void Gem_packs_and_ad_rewards_pay_what_their_labels_show()
 	{
 		EndTutorial();
 		Level5();
@@ -85,7 +85,7 @@ public class ShopTests : GameTest
 	}
 
 	[Fact]
-	public void Job17_shop_tickets_material_draws_and_ad_cooldown()
+	public void Shop_tickets_material_draws_and_ad_cooldown()
 	{
 		EndTutorial();
 		Level5();
@@ -118,7 +118,7 @@ public class ShopTests : GameTest
 	}
 
 	[Fact]
-	public void Job18_paid_purchase_grants_pack_and_remove_ads_hides_banner()
+	public void Paid_purchase_grants_pack_and_remove_ads_hides_banner()
 	{
 		EndTutorial();
 		Level5();
@@ -158,7 +158,7 @@ public class ShopTests : GameTest
 	}
 
 	[Fact]
-	public void Job19_coupon_adpopcorn_and_tapjoy_pay_blue_gems()
+	public void Coupon_adpopcorn_and_tapjoy_pay_blue_gems()
 	{
 		EndTutorial();
 		Level5();
@@ -168,7 +168,7 @@ public class ShopTests : GameTest
 		IgaworksUnityPluginAOS.Coupon.Succeed(100);
 		Assert.Equal(100, Data.gem_blue);
 
-		IgaworksUnityPluginAOS.Adpopcorn.EarnRewardAndClose("job19_reward", 30);
+		IgaworksUnityPluginAOS.Adpopcorn.EarnRewardAndClose("offerwall_reward", 30);
 		Assert.Equal(130, Data.gem_blue);
 		Assert.Contains(": GET 30 BLUE GEM", Exec("screen"));
 
@@ -191,7 +191,7 @@ public class ShopTests : GameTest
 	}
 
 	[Fact]
-	public void Job20_tickets_refill_over_time_and_show_in_the_labels()
+	public void Tickets_refill_over_time_and_show_in_the_labels()
 	{
 		EndTutorial();
 		Level5();
@@ -239,7 +239,7 @@ public class ShopTests : GameTest
 	}
 
 	[Fact]
-	public void Job23_cloud_save_load_achievements_and_leaderboards()
+	public void Cloud_save_load_achievements_and_leaderboards()
 	{
 		EndTutorial();
 		Level5();
