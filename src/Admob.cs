@@ -28,7 +28,7 @@ public class FullAD_Ingame : MonoBehaviour {
 	public int PersentAds;
 	public string InterstitalADMOB;
 	public string InterstitalADMOB_ios;
-	private string AdsUrl;
+	private string AdsUnitId;
 	private bool ActiveAds;
 	public string BannerAdmob = "YOUR_ADMOB_BANNER_UNIT_ID";
 	public string BannerAdmob_IOS ="YOUR_ADMOB_BANNER_UNIT_ID_IOS";
@@ -38,14 +38,14 @@ public class FullAD_Ingame : MonoBehaviour {
 	
 	void Awake () {
 		instance = this;
-		AdsUrl = InterstitalADMOB; 
+		AdsUnitId = InterstitalADMOB; 
 	}
 	
 	private void Start () {RequsetAds();}
 
 	public void RequsetAds () {
 		if (! AdMobAndroid.isInterstitalReady ()){
-			AdMobAndroid.requestInterstital (AdsUrl);
+			AdMobAndroid.requestInterstital (AdsUnitId);
 		}
 	}
 	
@@ -53,7 +53,7 @@ public class FullAD_Ingame : MonoBehaviour {
 	public void ShowAds_Always()
 	{
 		if (AdMobAndroid.isInterstitalReady ()){
-			if(Singleton<DataManager>.Instance.gameData.INAPP[4] == 0)
+			if(Singleton<DataManager>.Instance.gameData.INAPP[(int)INAPP.REMOVE_AD] == 0)
 				AdMobAndroid.displayInterstital ();
 		}else{
 			RequsetAds ();
@@ -82,7 +82,7 @@ public class FullAD_Ingame : MonoBehaviour {
 	//---------------------------------
 	public void MakeBanner()
 	{
-		if(Singleton<DataManager>.Instance.gameData.INAPP[4] == 0)
+		if(Singleton<DataManager>.Instance.gameData.INAPP[(int)INAPP.REMOVE_AD] == 0)
 		{
 			if(PlayerPrefs.GetInt("ad_banner") == 0)
 				AdMobAndroid.createBanner(BannerAdmob, AdMobAndroidAd.phone320x50,AdMobAdPlacement.TopCenter);

@@ -44,12 +44,12 @@ public class Adpopcon_Listener : MonoBehaviour
 		Debug.Log(":::::: mOnGetRewardInfo :::::: RewardInfo >>>>> " + campaignname + " // " + quantity);
 		GetGoldTest += int.Parse(quantity);
 		
-		int getgold = int.Parse(quantity);
+		int getgem = int.Parse(quantity);
 		
 		IgaworksUnityPluginAOS.Common.didGiveRewardItem(cv, rewardkey);
 		
 		if(PlayerPrefs.GetInt(rewardkey) == 0) {
-			SENDGETGOLDOB.SendMessage("GetGold",getgold,SendMessageOptions.RequireReceiver);
+			SENDGETGOLDOB.SendMessage("GetGold",getgem,SendMessageOptions.RequireReceiver);
 			PlayerPrefs.SetInt(rewardkey,1);
 		}
 	}

@@ -10,12 +10,12 @@ public class Adpopcon_Script : MonoBehaviour {
 	}
 	
 	//-------------
-	void GetGold(int getgoldint)
+	void GetGold(int getgem_)
 	{
-		GameScript_Main.instance.bluegem += getgoldint;
+		GameScript_Main.instance.bluegem += getgem_;
 		GameScript_Main.instance.SaveAllData_InDataManager();
 		EffectManager.instance.AudioPlay(1);
-		string str = "GET " + getgoldint + " BLUE GEM";
+		string str = "GET " + getgem_ + " BLUE GEM";
 		EffectManager.instance.SystemMessage(str,1);
 		SocialManager.instance.IGAWORKS_First("ADPOPCON");
 	}

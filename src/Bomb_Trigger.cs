@@ -40,7 +40,7 @@ public class Bomb_Trigger : MonoBehaviour {
 		
 		if(other.tag=="ENEMY")
 		{
-			Vector3 UITextPos2 = new Vector3( 0 , 0.2F , 0);
+			Vector3 UITextPos = new Vector3( 0 , 0.2F , 0);
 			other.gameObject.SendMessage("Damaged",Damage,SendMessageOptions.RequireReceiver);
 			
 			// Damage text appears only when the GQ preference is 0.
@@ -49,13 +49,13 @@ public class Bomb_Trigger : MonoBehaviour {
 				// Normal bombs use text prefab 0, others prefab 3; both take prefab 0's rotation.
 				if(normal_bomb==false)
 				{
-					GameObject UI_T2 = Instantiate(InGameObManager.instance.Ob_Text[3],other.transform.position+UITextPos2,InGameObManager.instance.Ob_Text[0].transform.rotation) as GameObject;
-					UI_T2.SendMessage("SetTextData",Damage,SendMessageOptions.RequireReceiver);
+					GameObject UI_T = Instantiate(InGameObManager.instance.Ob_Text[3],other.transform.position+UITextPos,InGameObManager.instance.Ob_Text[0].transform.rotation) as GameObject;
+					UI_T.SendMessage("SetTextData",Damage,SendMessageOptions.RequireReceiver);
 				}
 				else
 				{
-					GameObject UI_T2 = Instantiate(InGameObManager.instance.Ob_Text[0],other.transform.position+UITextPos2,InGameObManager.instance.Ob_Text[0].transform.rotation) as GameObject;
-					UI_T2.SendMessage("SetTextData",Damage,SendMessageOptions.RequireReceiver);
+					GameObject UI_T = Instantiate(InGameObManager.instance.Ob_Text[0],other.transform.position+UITextPos,InGameObManager.instance.Ob_Text[0].transform.rotation) as GameObject;
+					UI_T.SendMessage("SetTextData",Damage,SendMessageOptions.RequireReceiver);
 				}
 			}
 		}

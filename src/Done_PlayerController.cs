@@ -12,9 +12,9 @@ public class Done_PlayerController : MonoBehaviour
     public float speed;
     public float tilt;
     public Done_Boundary boundary;
-    private float mousepos;
+    private float target_x;
     private float screen_width;
-    private float screen_height;
+    private float half_height;
     private bool StartPlayer;
     public GameObject EF_ELECT_SHOT;
     public int movespeed;
@@ -27,7 +27,7 @@ public class Done_PlayerController : MonoBehaviour
         screen_width = Screen.width;
         // Only touches in the lower half of the screen steer the ship. Screen sizes are read once,
         // here.
-        screen_height = Screen.height / 2f;
+        half_height = Screen.height / 2f;
         Touching = false;
         EF_ELECT_SHOT.SetActive(false);
     }
@@ -55,14 +55,14 @@ public class Done_PlayerController : MonoBehaviour
         {
             // Maps touch x to the range -movespeed..movespeed. For example, width 1080, x 810 and
             // movespeed 2 give 1. The ship then closes 25% of the gap per step, scaled by speed.
-            mousepos = ((Input.mousePosition.x - screen_width * 0.5f) / (screen_width * 0.5f)) * movespeed;
-            float temp = (mousepos - transform.position.x) * 0.25f;
-            Vector3 vec = new Vector3(temp, 0f, 0f);
+            target_x = ((Input.mousePosition.x - screen_width * 0.5f) / (screen_width * 0.5f)) * movespeed;
+            float move_x = (target_x - transform.position.x) * 0.25f;
+            Vector3 vec = new Vector3(move_x, 0f, 0f);
             // Touches in the upper half stop the ship. Touches off the sides keep the last
             // velocity.
-            if ((Input.mousePosition.x >= 0 && Input.mousePosition.x <= screen_width) && Input.mousePosition.y <= screen_height)
+            if ((Input.mousePosition.x >= 0 && Input.mousePosition.x <= screen_width) && Input.mousePosition.y <= half_height)
                 GetComponent<Rigidbody2D>().velocity = (vec * speed);
-            else if (Input.mousePosition.y > screen_height)
+            else if (Input.mousePosition.y > half_height)
                 GetComponent<Rigidbody2D>().velocity = (vec * 0f);
 
             // Position is clamped after velocity is set. zMin and zMax bound the y axis.

@@ -30,34 +30,30 @@ public class EffectManager : MonoBehaviour
 
 	public void SystemMessage(string S_M_String,int colornum)
 	{
-		GameObject this_;
-		this_ = Instantiate(SystemMessageOb[colornum]) as GameObject;
+		GameObject msg_ = Instantiate(SystemMessageOb[colornum]) as GameObject;
 		
-		this_.SendMessage("SetLabelMessage",S_M_String,SendMessageOptions.RequireReceiver);
+		msg_.SendMessage("SetLabelMessage",S_M_String,SendMessageOptions.RequireReceiver);
 	}
 	
 	public void SystemMessage_Error(string S_M_String,int colornum)
 	{
-		GameObject this_;
-		this_ = Instantiate(SystemMessageOb_Error[colornum]) as GameObject;
+		GameObject msg_ = Instantiate(SystemMessageOb_Error[colornum]) as GameObject;
 		
-		this_.SendMessage("SetLabelMessage",S_M_String,SendMessageOptions.RequireReceiver);
+		msg_.SendMessage("SetLabelMessage",S_M_String,SendMessageOptions.RequireReceiver);
 	}	
 	
 	public void SystemMessage_Glow(string S_M_String,int colornum)
 	{
-		GameObject this_;
-		this_ = Instantiate(SystemMessageOb_Glow[colornum]) as GameObject;
+		GameObject msg_ = Instantiate(SystemMessageOb_Glow[colornum]) as GameObject;
 		
-		this_.SendMessage("SetLabelMessage",S_M_String,SendMessageOptions.RequireReceiver);
+		msg_.SendMessage("SetLabelMessage",S_M_String,SendMessageOptions.RequireReceiver);
 	}
 	
 	public void SystemMessage_Gem_Get(int get_gem_)
 	{
-		GameObject this_;
-		this_ = Instantiate(SystemMessageOb_GetGem) as GameObject;
+		GameObject msg_ = Instantiate(SystemMessageOb_GetGem) as GameObject;
 		
-		this_.SendMessage("SetLabelMessage","+"+get_gem_,SendMessageOptions.RequireReceiver);
+		msg_.SendMessage("SetLabelMessage","+"+get_gem_,SendMessageOptions.RequireReceiver);
 	}
 	
 	public void SystemMessage_Buy_Inapp_Package(int numb_)
@@ -67,10 +63,9 @@ public class EffectManager : MonoBehaviour
 	
 	public void SystemMessage_Lv_Up(int nowlv_)
 	{
-		GameObject this_;
-		this_ = Instantiate(SystemMessageOb_Lvup) as GameObject;
+		GameObject msg_ = Instantiate(SystemMessageOb_Lvup) as GameObject;
 		
-		this_.SendMessage("GetNum_",nowlv_,SendMessageOptions.RequireReceiver);
+		msg_.SendMessage("GetNum_",nowlv_,SendMessageOptions.RequireReceiver);
 	}
 	
 	public void AudioPlay (int AN) {

@@ -21,12 +21,12 @@ public class Img_Text : MonoBehaviour {
        
         // Each digit is (n / 10^k) % 10. For 4071 the digits are 1, 7, 0, 4, 0, 0. A negative
         // number yields negative indices.
-        int var01_1 = (GetNumber / 1) % 10;
-        int var01_10 = (GetNumber / 10) % 10;
-        int var01_100 = (GetNumber / 100) % 10;
-        int var01_1000 = (GetNumber / 1000) % 10;
-        int var01_10000 = (GetNumber / 10000) % 10;
-        int var01_100000 = (GetNumber / 100000) % 10;
+        int digit_1 = (GetNumber / 1) % 10;
+        int digit_10 = (GetNumber / 10) % 10;
+        int digit_100 = (GetNumber / 100) % 10;
+        int digit_1000 = (GetNumber / 1000) % 10;
+        int digit_10000 = (GetNumber / 10000) % 10;
+        int digit_100000 = (GetNumber / 100000) % 10;
 
         // Only the significant digits are shown, so no leading zeros appear. All six sprites are
         // still assigned; the hidden ones just aren't visible.
@@ -39,12 +39,12 @@ public class Img_Text : MonoBehaviour {
                 NumberRender[tn].gameObject.SetActive(true);
             }
 
-            NumberRender[0].sprite = Sprite[var01_1];
-            NumberRender[1].sprite = Sprite[var01_10];
-            NumberRender[2].sprite = Sprite[var01_100];
-            NumberRender[3].sprite = Sprite[var01_1000];
-            NumberRender[4].sprite = Sprite[var01_10000];
-            NumberRender[5].sprite = Sprite[var01_100000];
+            NumberRender[0].sprite = Sprite[digit_1];
+            NumberRender[1].sprite = Sprite[digit_10];
+            NumberRender[2].sprite = Sprite[digit_100];
+            NumberRender[3].sprite = Sprite[digit_1000];
+            NumberRender[4].sprite = Sprite[digit_10000];
+            NumberRender[5].sprite = Sprite[digit_100000];
         }
         else
         {

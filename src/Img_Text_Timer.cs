@@ -15,12 +15,8 @@ public class Img_Text_Timer : MonoBehaviour {
     public void SetTextData(int GetNumber)
     {
          
-        int var01_1 = (GetNumber / 1) % 10;
-        int var01_10 = (GetNumber / 10) % 10;
-        int var01_100 = (GetNumber / 100) % 10;
-        int var01_1000 = (GetNumber / 1000) % 10;
-        int var01_10000 = (GetNumber / 10000) % 10;
-        int var01_100000 = (GetNumber / 100000) % 10;
+        int digit_1 = (GetNumber / 1) % 10;
+        int digit_10 = (GetNumber / 10) % 10;
 
         int MaxCount = GetNumber.ToString().Length;
 
@@ -43,8 +39,8 @@ public class Img_Text_Timer : MonoBehaviour {
             NumberRender[tn].gameObject.SetActive(true);
         }
 
-        NumberRender[0].sprite = Sprite[var01_1];
-        NumberRender[1].sprite = Sprite[var01_10];
+        NumberRender[0].sprite = Sprite[digit_1];
+        NumberRender[1].sprite = Sprite[digit_10];
 
         // Five or less turns the units digit red. Nothing here resets it to another colour, so the
         // red stays on later calls.

@@ -19,10 +19,6 @@ public class LV_Manager : MonoBehaviour {
     /// </summary>
     public int Need_Exp(int lv_now)
     {
-        int Exp_ = 0;
-
-        Exp_ = (2 + 10 * lv_now * lv_now) * Minus_Persent;
-
-        return Exp_;
+        return (2 + 10 * lv_now * lv_now) * Minus_Persent;
     }
 }

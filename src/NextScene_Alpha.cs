@@ -19,14 +19,14 @@ public class NextScene_Alpha : MonoBehaviour {
 	private Color ThisColor;
 	private float AlphaFloat;
 	//==========================
-	private bool UseIt;
+	private bool FadeDone;
 
 	// Use this for initialization
 	void Start () {
 		ThisSprite = GetComponent<UISprite> ();
 		ThisColor = ThisSprite.color;
 
-		UseIt = false;
+		FadeDone = false;
 
 		switch (ThisType) {
 		case TYPE.FadeIn:
@@ -64,14 +64,14 @@ public class NextScene_Alpha : MonoBehaviour {
 
 	void FadeIn_Funtion (){
 
-		if (UseIt == false) {
+		if (FadeDone == false) {
 		
 			AlphaFloat += Time.deltaTime / TransTime;
 			
 			if (AlphaFloat >= 1f) {
 				Debug.Log ("페이드인 끝.");
 				Application.LoadLevel (NextScne);
-				UseIt = true;
+				FadeDone = true;
 			}
 		}
 
@@ -79,7 +79,7 @@ public class NextScene_Alpha : MonoBehaviour {
 	
 	void FadeOut_Funtion (){
 
-		if (UseIt == false) {
+		if (FadeDone == false) {
 
 			AlphaFloat -= Time.deltaTime / TransTime;
 			
@@ -87,7 +87,7 @@ public class NextScene_Alpha : MonoBehaviour {
 				Debug.Log ("페이드아웃 끝.");
 				StartCoroutine ("GOnext");
 
-				UseIt = true;
+				FadeDone = true;
 			}
 		}
 

@@ -48,14 +48,14 @@ public class UIEF_W_Script : MonoBehaviour
 		Ob_UI_EFFECT.transform.parent = POS_UP.transform;
 	}
 
-	public void LV_EF_TURRET(int ab_numb_)
+	public void LV_EF_TURRET(int turret_numb_)
 	{
-		LVUP_TURRET[ab_numb_].SetTrigger("UPGRADE");
+		LVUP_TURRET[turret_numb_].SetTrigger("UPGRADE");
 	}
 
-	public void LV_EF_TURRET_SP(int ab_numb_)
+	public void LV_EF_TURRET_SP(int turret_numb_)
 	{
-		LVUP_TURRET_SP[ab_numb_].SetTrigger("UPGRADE");
+		LVUP_TURRET_SP[turret_numb_].SetTrigger("UPGRADE");
 	}
 
 	public void LV_EF_SKILL(int sk_numb_)
@@ -63,18 +63,18 @@ public class UIEF_W_Script : MonoBehaviour
 		LVUP_SKILL[sk_numb_].SetTrigger("UPGRADE");
 	}
 
-	public void LV_EF_MSHIP(int rb_numb_)
+	public void LV_EF_MSHIP(int mship_numb_)
 	{
-		LVUP_MSHIP[rb_numb_].SetTrigger("UPGRADE");
+		LVUP_MSHIP[mship_numb_].SetTrigger("UPGRADE");
 	}
 
-	public void LV_EF_FSHIP(int zb_numb_)
+	public void LV_EF_FSHIP(int fship_numb_)
 	{
-		LVUP_FSHIP[zb_numb_].SetTrigger("UPGRADE");
+		LVUP_FSHIP[fship_numb_].SetTrigger("UPGRADE");
 	}
 
-	public void LV_EF_RESERCH(int mat_numb_)
+	public void LV_EF_RESERCH(int reserch_numb_)
 	{
-		LVUP_RESERCH[mat_numb_].SetTrigger("UPGRADE");
+		LVUP_RESERCH[reserch_numb_].SetTrigger("UPGRADE");
 	}
 }

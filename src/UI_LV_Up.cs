@@ -70,28 +70,27 @@ public class UI_LV_Up : MonoBehaviour {
     {
         // Each check is an exact match, so an effect plays only on the level that reaches its
         // threshold.
-        int a = Numb_next;
-        if(a == Unlock_Lv_Manager.instance.LV_TURRET_BTN)
+        if (Numb_next == Unlock_Lv_Manager.instance.LV_TURRET_BTN)
         {
             UIEF_W_Script.instance.UNLOCK_EF(0);
         }
-        if (a == Unlock_Lv_Manager.instance.LV_RESERCH_BTN)
+        if (Numb_next == Unlock_Lv_Manager.instance.LV_RESERCH_BTN)
         {
             UIEF_W_Script.instance.UNLOCK_EF(1);
         }
-        if (a == Unlock_Lv_Manager.instance.LV_MSHIP_BTN)
+        if (Numb_next == Unlock_Lv_Manager.instance.LV_MSHIP_BTN)
         {
             UIEF_W_Script.instance.UNLOCK_EF(2);
         }
-        if (a == Unlock_Lv_Manager.instance.LV_PLANET_BTN)
+        if (Numb_next == Unlock_Lv_Manager.instance.LV_PLANET_BTN)
         {
             UIEF_W_Script.instance.UNLOCK_EF(3);
         }
-        if (a == Unlock_Lv_Manager.instance.LV_SHOP_BTN)
+        if (Numb_next == Unlock_Lv_Manager.instance.LV_SHOP_BTN)
         {
             UIEF_W_Script.instance.UNLOCK_EF(4);
         }
-        if (a == Unlock_Lv_Manager.instance.LV_ISHIP_BTN)
+        if (Numb_next == Unlock_Lv_Manager.instance.LV_ISHIP_BTN)
         {
             UIEF_W_Script.instance.UNLOCK_EF(5);
         }

@@ -5,23 +5,23 @@ public class loading : MonoBehaviour {
 	private float streamtime;
 	public float Time_Next;
 	public string NextScene;
-	bool boolscene;
+	bool can_load;
 	
 	void Start()
 	{
 		Time.timeScale = 1.0f;
 		PlayerPrefs.SetInt ("bgm", 0);// 음악
 		streamtime = 0;
-		boolscene = true;
+		can_load = true;
 	}
 	
 	void Update () {	
 		streamtime += Time.deltaTime;
 		
-		if(streamtime >= Time_Next && boolscene)
+		if(streamtime >= Time_Next && can_load)
 		{
 			Application.LoadLevel (NextScene);
-			boolscene = false;
+			can_load = false;
 		}
 	}
 }
