@@ -334,8 +334,7 @@ public class GameScript_Main : MonoBehaviour
 
     void Start()
     {
-        // -1 is SleepTimeout.NeverSleep, which keeps the screen on while idling.
-        Screen.sleepTimeout = -1;
+        Screen.sleepTimeout = SleepTimeout.NeverSleep;
         //초기 상태값//
         GameState = 0;      //INGAME//
         State_Mship = 2;    //STATE MSHIP COMBAT//
@@ -637,9 +636,9 @@ public class GameScript_Main : MonoBehaviour
     //#####AD BUFF#####//
     void Buy_GI_Video(int ginum_)
     {
-        // When INAPP[4] is 0, an ad must be watched first. Otherwise the reward is granted
+        // Without REMOVE_AD, an ad must be watched first. Otherwise the reward is granted
         // immediately.
-        if (Singleton<DataManager>.Instance.gameData.INAPP[4] == 0)
+        if (Singleton<DataManager>.Instance.gameData.INAPP[(int)INAPP.REMOVE_AD] == 0)
         {
             UnityAds_PELDERIX.instance.VideVideo_Item(ginum_);
         }
@@ -687,7 +686,7 @@ public class GameScript_Main : MonoBehaviour
 
     void Buy_Buff_Video()
     {
-        if (Singleton<DataManager>.Instance.gameData.INAPP[4] == 0)
+        if (Singleton<DataManager>.Instance.gameData.INAPP[(int)INAPP.REMOVE_AD] == 0)
         {
             UnityAds_PELDERIX.instance.VideVideo_Buff();
         }
@@ -1335,12 +1334,9 @@ public class GameScript_Main : MonoBehaviour
     {
         // This adds a tenth of each cooldown, truncated, with no clamp. A 25-point cooldown gains
         // 2, and a 9-point cooldown gains 0.
-        int a = (int)(S1_CT * 0.1f);
-        int b = (int)(S2_CT * 0.1f);
-        int c = (int)(S3_CT * 0.1f);
-        S1_CT_Stream += a;
-        S2_CT_Stream += b;
-        S3_CT_Stream += c;
+        S1_CT_Stream += (int)(S1_CT * 0.1f);
+        S2_CT_Stream += (int)(S2_CT * 0.1f);
+        S3_CT_Stream += (int)(S3_CT * 0.1f);
         InGameEFManager.instance.Play_Sound_Get_Item(2);
     }
     /// <summary>
@@ -1410,8 +1406,7 @@ public class GameScript_Main : MonoBehaviour
         // The projectile prefab is chosen by the current mothership's ITEM_SP_INDEX. That value
         // must be a valid index into Ob_Skill_Click.
         int sk_passive_number_ = DataTableManager.Instance.refMship[Singleton<DataManager>.Instance.gameData.NowMShip].ITEM_SP_INDEX;
-        GameObject skill0_ob_;
-        skill0_ob_ = Instantiate(InGameObManager.instance.Ob_Skill_Click[sk_passive_number_], PlayerOb.transform.position, transform.rotation) as GameObject;
+        GameObject skill0_ob_ = Instantiate(InGameObManager.instance.Ob_Skill_Click[sk_passive_number_], PlayerOb.transform.position, transform.rotation) as GameObject;
         skill0_ob_.SendMessage("SetDamage_Skill", DataBaseScript.instance.Get_Skill_Passive_Damage_Now(), SendMessageOptions.DontRequireReceiver);
         skill0_ob_.SendMessage("Set_Sizeup", DataBaseScript.instance.Get_Skill_Passive_Size(), SendMessageOptions.DontRequireReceiver);
         // Laser projectiles are parented to the player so they follow it. Other projectiles stay
@@ -1654,10 +1649,10 @@ public class GameScript_Main : MonoBehaviour
     void BITEM(int t_num_)
     {
         // Items are bought with planets (price index 0) and upgraded with silver (index 1).
-        int GEM = DataBaseScript.instance.GetItemPrice(t_num_)[0];
-        if (planet >= GEM)
+        int price_ = DataBaseScript.instance.GetItemPrice(t_num_)[0];
+        if (planet >= price_)
         {
-            planet -= GEM;
+            planet -= price_;
             Singleton<DataManager>.Instance.gameData.Item_Have[t_num_] = true;
             SaveAllData_InDataManager();
             DataSettingTurretShip();
@@ -1713,19 +1708,19 @@ public class GameScript_Main : MonoBehaviour
         LobbyObManager.instance.EF_BUY();
         EffectManager.instance.AudioPlay_Success(0);
         CloseUI();
-        GameObject a = Instantiate(EffectManager.instance.UIEF_CRAFT_MSHIP);
-        a.SendMessage("GetNum_", ms_num_, SendMessageOptions.DontRequireReceiver);
+        GameObject craft_ef_ = Instantiate(EffectManager.instance.UIEF_CRAFT_MSHIP);
+        craft_ef_.SendMessage("GetNum_", ms_num_, SendMessageOptions.DontRequireReceiver);
 
     }
     void BMS(int ms_num_)//MSHIP ACHIVE//
     {
-        int gold_ = DataBaseScript.instance.GetMshipPrice(ms_num_)[0];
+        int price_ = DataBaseScript.instance.GetMshipPrice(ms_num_)[0];
         // Motherships are paid for with their own material_etc slot, using the same index as the
         // ship. Price index 0 is the craft cost and index 1 the upgrade cost.
-        int item_ = Singleton<DataManager>.Instance.gameData.material_etc[ms_num_];
-        if (item_ >= gold_)
+        int now_have = Singleton<DataManager>.Instance.gameData.material_etc[ms_num_];
+        if (now_have >= price_)
         {
-            Singleton<DataManager>.Instance.gameData.material_etc[ms_num_] -= gold_;
+            Singleton<DataManager>.Instance.gameData.material_etc[ms_num_] -= price_;
             Singleton<DataManager>.Instance.gameData.shiphave[ms_num_] = true;
             Singleton<DataManager>.Instance.gameData.NowMShip = ms_num_;
             SaveAllData_InDataManager();
@@ -1736,17 +1731,17 @@ public class GameScript_Main : MonoBehaviour
             LobbyObManager.instance.EF_BUY();
             EffectManager.instance.AudioPlay_Success(0);
             CloseUI();
-            GameObject a = Instantiate(EffectManager.instance.UIEF_CRAFT_MSHIP);
-            a.SendMessage("GetNum_", ms_num_, SendMessageOptions.DontRequireReceiver);
+            GameObject craft_ef_ = Instantiate(EffectManager.instance.UIEF_CRAFT_MSHIP);
+            craft_ef_.SendMessage("GetNum_", ms_num_, SendMessageOptions.DontRequireReceiver);
         }
     }
     void UMS(int ms_num_)
     {
-        int item_ = DataBaseScript.instance.GetMshipPrice(ms_num_)[1];
-        int shareeter = Singleton<DataManager>.Instance.gameData.material_etc[ms_num_];
-        if (shareeter >= item_)
+        int price_ = DataBaseScript.instance.GetMshipPrice(ms_num_)[1];
+        int now_have = Singleton<DataManager>.Instance.gameData.material_etc[ms_num_];
+        if (now_have >= price_)
         {
-            Singleton<DataManager>.Instance.gameData.material_etc[ms_num_] -= item_;
+            Singleton<DataManager>.Instance.gameData.material_etc[ms_num_] -= price_;
             Singleton<DataManager>.Instance.gameData.shiplv[ms_num_]++;
             SaveAllData_InDataManager();
             DataSettingTurretShip();
@@ -1857,11 +1852,11 @@ public class GameScript_Main : MonoBehaviour
 
     void SKU(int t_num_)   //캐릭터 업글 //
     {
-        int SLIVER = DataBaseScript.instance.GetSkillPrice(t_num_)[0];
+        int price_ = DataBaseScript.instance.GetSkillPrice(t_num_)[0];
         // Skill upgrades are paid in gold.
-        if (gold >= SLIVER)
+        if (gold >= price_)
         {
-            gold -= SLIVER;
+            gold -= price_;
             Singleton<DataManager>.Instance.gameData.SkillLv[t_num_]++;
             SaveAllData_InDataManager();
             DataSettingTurretShip();
@@ -1876,47 +1871,47 @@ public class GameScript_Main : MonoBehaviour
     void UPN(int t_num_)
     {
 
-        int share_ = DataBaseScript.instance.GetPlanetPrice(t_num_);
+        int price_ = DataBaseScript.instance.GetPlanetPrice(t_num_);
         int type_ = DataBaseScript.instance.GetPlanetType(t_num_);
-        double tt = 0;
-        // Type codes: 0 planet, 1 blue gem, 2 silver, 3 gold, 4 red gem. Any other type leaves tt
+        double now_have = 0;
+        // Type codes: 0 planet, 1 blue gem, 2 silver, 3 gold, 4 red gem. Any other type leaves now_have
         // at 0, so the check passes only when the price is 0 or less, and nothing is deducted.
         switch (type_)
         {
             case 0:
-                tt = planet;
+                now_have = planet;
                 break;
             case 1:
-                tt = bluegem;
+                now_have = bluegem;
                 break;
             case 2:
-                tt = sliver;
+                now_have = sliver;
                 break;
             case 3:
-                tt = gold;
+                now_have = gold;
                 break;
             case 4:
-                tt = redgem;
+                now_have = redgem;
                 break;
         }
-        if (tt >= share_)
+        if (now_have >= price_)
         {
             switch (type_)
             {
                 case 0:
-                    planet -= share_;
+                    planet -= price_;
                     break;
                 case 1:
-                    bluegem -= share_;
+                    bluegem -= price_;
                     break;
                 case 2:
-                    sliver -= share_;
+                    sliver -= price_;
                     break;
                 case 3:
-                    gold -= share_;
+                    gold -= price_;
                     break;
                 case 4:
-                    redgem -= share_;
+                    redgem -= price_;
                     break;
             }
             Singleton<DataManager>.Instance.gameData.UpgradeLv[t_num_]++;
@@ -1961,8 +1956,8 @@ public class GameScript_Main : MonoBehaviour
         }
         else
         {
-            string txt2_ = DataTableManager.Instance.GetLanguageData(226);
-            EffectManager.instance.SystemMessage_Glow(txt2_, 3);
+            string txt_ = DataTableManager.Instance.GetLanguageData(226);
+            EffectManager.instance.SystemMessage_Glow(txt_, 3);
         }
 
 
@@ -1985,8 +1980,8 @@ public class GameScript_Main : MonoBehaviour
         }
         else
         {
-            string txt2_ = DataTableManager.Instance.GetLanguageData(226);
-            EffectManager.instance.SystemMessage_Glow(txt2_, 3);
+            string txt_ = DataTableManager.Instance.GetLanguageData(226);
+            EffectManager.instance.SystemMessage_Glow(txt_, 3);
         }
 
 
@@ -1995,7 +1990,6 @@ public class GameScript_Main : MonoBehaviour
     void SaveRankData()
     {
         int space_ = Spwan_Manager.instance.Nowspace;
-        int dps_ = DataBaseScript.instance.GetDataAllDps();
 
         //ACHIEVEMENT//
 
@@ -2283,8 +2277,7 @@ public class GameScript_Main : MonoBehaviour
                     if (bluegem >= 10)
                     {
                         bluegem-=10;
-                        int a = DataBaseScript.instance.GetSliver_DPS(10);
-                        sliver += a;
+                        sliver += DataBaseScript.instance.GetSliver_DPS(10);
                         SaveAllData_InDataManager();
                         EffectManager.instance.AudioPlay(1);
                     }
@@ -2299,8 +2292,7 @@ public class GameScript_Main : MonoBehaviour
                     if (bluegem >= 500)
                     {
                         bluegem-=500;
-                        int a = DataBaseScript.instance.GetSliver_DPS(500);
-                        sliver += a;
+                        sliver += DataBaseScript.instance.GetSliver_DPS(500);
                         SaveAllData_InDataManager();
                         EffectManager.instance.AudioPlay(1);
                     }
@@ -2315,8 +2307,7 @@ public class GameScript_Main : MonoBehaviour
                     if (bluegem >= 10)
                     {
                         bluegem -= 10;
-                        int a = DataBaseScript.instance.GetGold_Dps(10);
-                        gold += a;
+                        gold += DataBaseScript.instance.GetGold_Dps(10);
                         SaveAllData_InDataManager();
                         EffectManager.instance.AudioPlay(1);
                     }
@@ -2331,8 +2322,7 @@ public class GameScript_Main : MonoBehaviour
                     if (bluegem >= 500)
                     {
                         bluegem -=500;
-                        int a = DataBaseScript.instance.GetGold_Dps(500);
-                        gold += a;
+                        gold += DataBaseScript.instance.GetGold_Dps(500);
                         SaveAllData_InDataManager();
                         EffectManager.instance.AudioPlay(1);
                     }
