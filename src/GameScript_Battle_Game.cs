@@ -145,9 +145,9 @@ public class GameScript_Battle_Game : MonoBehaviour
     {
         // GameState stays 4 for the first three seconds. Get_Damage and skill0 only act in state
         // 0, so the player takes no damage during this wait.
-        GameState = 4;//대기상태
+        GameState = global::GameState.Start;//대기상태
         yield return new WaitForSeconds(3f);
-        GameState = 0;//본게임상태
+        GameState = global::GameState.Act;//본게임상태
     }
     //스킬불러오기.
     void Load_Data()
@@ -165,95 +165,95 @@ public class GameScript_Battle_Game : MonoBehaviour
     void DataSettingTurretShip()
     {
         //Map Info Check : Item
-        for (int TMP = 1; TMP < TurretOb.Length; TMP++)
+        for (int i = 1; i < TurretOb.Length; i++)
         {
-            if (Singleton<DataManager>.Instance.gameData.turrethave[TMP])
+            if (Singleton<DataManager>.Instance.gameData.turrethave[i])
             {
-                if (Singleton<DataManager>.Instance.gameData.turret_onoff[TMP])
+                if (Singleton<DataManager>.Instance.gameData.turret_onoff[i])
                 {
-                    TurretOb[TMP].SetActive(true);
+                    TurretOb[i].SetActive(true);
 
                     //Map Upgrade Setting //
                     float[] input = new float[3];
-                    input[0] = DataBaseScript.instance.GetTurretData(TMP)[0];
-                    input[1] = DataBaseScript.instance.GetTurretData(TMP)[1];
+                    input[0] = DataBaseScript.instance.GetTurretData(i)[0];
+                    input[1] = DataBaseScript.instance.GetTurretData(i)[1];
                     // This is integer division, so every 5 levels add one extra gun. Example:
                     // level 14 gives 2, and levels 0 to 4 give 0.
-                    input[2] = Singleton<DataManager>.Instance.gameData.turretlv[TMP] / 5;//5레벨당 보조포1기추가.
+                    input[2] = Singleton<DataManager>.Instance.gameData.turretlv[i] / 5;//5레벨당 보조포1기추가.
 
                     // RequireReceiver logs an error if nothing on the turret handles
                     // SetTurretInput. The receiving method name for ships differs: it is
                     // SetTurretSetting.
-                    TurretOb[TMP].SendMessage("SetTurretInput", input, SendMessageOptions.RequireReceiver);
+                    TurretOb[i].SendMessage("SetTurretInput", input, SendMessageOptions.RequireReceiver);
                 }
                 else
                 {
-                    TurretOb[TMP].SetActive(false);
+                    TurretOb[i].SetActive(false);
                 }
             }
             else
             {
-                TurretOb[TMP].SetActive(false);
+                TurretOb[i].SetActive(false);
             }
         }
         //Map Info Check : Ship
-        for (int TMP = 1; TMP < ShipOb.Length; TMP++)
+        for (int i = 1; i < ShipOb.Length; i++)
         {
-            if (Singleton<DataManager>.Instance.gameData.fshiphave[TMP])
+            if (Singleton<DataManager>.Instance.gameData.fshiphave[i])
             {
-                if (Singleton<DataManager>.Instance.gameData.fship_onoff[TMP])
+                if (Singleton<DataManager>.Instance.gameData.fship_onoff[i])
                 {
-                    ShipOb[TMP].SetActive(true);
+                    ShipOb[i].SetActive(true);
 
                     //Map Upgrade Setting //
                     float[] input = new float[3];
-                    input[0] = DataBaseScript.instance.GetFshipData(TMP)[0];
-                    input[1] = DataBaseScript.instance.GetFshipData(TMP)[1];
-                    input[2] = Singleton<DataManager>.Instance.gameData.fshiplv[TMP] / 5; //5레벨당 보조포1기추가.
+                    input[0] = DataBaseScript.instance.GetFshipData(i)[0];
+                    input[1] = DataBaseScript.instance.GetFshipData(i)[1];
+                    input[2] = Singleton<DataManager>.Instance.gameData.fshiplv[i] / 5; //5레벨당 보조포1기추가.
 
-                    ShipOb[TMP].SendMessage("SetTurretSetting", input, SendMessageOptions.RequireReceiver);
+                    ShipOb[i].SendMessage("SetTurretSetting", input, SendMessageOptions.RequireReceiver);
                 }
                 else
                 {
-                    ShipOb[TMP].SetActive(false);
+                    ShipOb[i].SetActive(false);
                 }
             }
             else
             {
-                ShipOb[TMP].SetActive(false);
+                ShipOb[i].SetActive(false);
             }
         }
         //MainShip//
-        for (int TMP = 0; TMP < MShipOb.Length; TMP++)
+        for (int i = 0; i < MShipOb.Length; i++)
         {
-            MShipOb[TMP].SetActive(false);
+            MShipOb[i].SetActive(false);
         }
         MShipOb[Singleton<DataManager>.Instance.gameData.NowMShip].SetActive(true);
 
         //Map Info Check : Item
-        for (int TMP = 1; TMP < OB_ITEM_ETC.Length; TMP++)
+        for (int i = 1; i < OB_ITEM_ETC.Length; i++)
         {
-            if (Singleton<DataManager>.Instance.gameData.Item_Have[TMP])
+            if (Singleton<DataManager>.Instance.gameData.Item_Have[i])
             {
-                if (Singleton<DataManager>.Instance.gameData.Item_onoff[TMP])
+                if (Singleton<DataManager>.Instance.gameData.Item_onoff[i])
                 {
-                    OB_ITEM_ETC[TMP].SetActive(true);
+                    OB_ITEM_ETC[i].SetActive(true);
                     //Map Upgrade Setting //
                     float[] input = new float[3];
-                    input[0] = DataBaseScript.instance.GetItemData(TMP)[0];
-                    input[1] = DataBaseScript.instance.GetItemData(TMP)[1];
-                    input[2] = Singleton<DataManager>.Instance.gameData.Item_Lv[TMP] / 5;//5레벨당 보조포1기추가.
+                    input[0] = DataBaseScript.instance.GetItemData(i)[0];
+                    input[1] = DataBaseScript.instance.GetItemData(i)[1];
+                    input[2] = Singleton<DataManager>.Instance.gameData.Item_Lv[i] / 5;//5레벨당 보조포1기추가.
 
-                    OB_ITEM_ETC[TMP].SendMessage("SetTurretInput", input, SendMessageOptions.RequireReceiver);
+                    OB_ITEM_ETC[i].SendMessage("SetTurretInput", input, SendMessageOptions.RequireReceiver);
                 }
                 else
                 {
-                    OB_ITEM_ETC[TMP].SetActive(false);
+                    OB_ITEM_ETC[i].SetActive(false);
                 }
             }
             else
             {
-                OB_ITEM_ETC[TMP].SetActive(false);
+                OB_ITEM_ETC[i].SetActive(false);
             }
         }
     }
@@ -328,7 +328,7 @@ public class GameScript_Battle_Game : MonoBehaviour
 	}
     public void Get_Damage(int g_dam_)//대미지 입을때
     {
-        if (GameState == 0)
+        if (GameState == global::GameState.Act)
         {
             Hp = Hp - g_dam_;
 
@@ -370,9 +370,9 @@ public class GameScript_Battle_Game : MonoBehaviour
         Get_Mship_Numb = Get_Mship_Numb + 1;
         InGameEFManager.instance.Play_Sound_Get_Item(2);
     }
-    public void get_mship_0(int index_)//획득한 함선 경험치
+    public void get_mship_0(int exp_)//획득한 함선 경험치
     {
-        Get_Mship_0 = Get_Mship_0 + index_;
+        Get_Mship_0 = Get_Mship_0 + exp_;
         InGameEFManager.instance.Play_Sound_Get_Item(2);
     }
 	void Update () 
@@ -422,8 +422,8 @@ public class GameScript_Battle_Game : MonoBehaviour
     public void GetItem_FX()
     {
         // The effect is parented to the player so that it follows the ship.
-        GameObject KILLFX = Instantiate(InGameObManager.instance.ob_EF_2D[0], PlayerOb.transform.position, transform.rotation) as GameObject;
-        KILLFX.transform.parent = PlayerOb.transform;
+        GameObject effectTemp = Instantiate(InGameObManager.instance.ob_EF_2D[0], PlayerOb.transform.position, transform.rotation) as GameObject;
+        effectTemp.transform.parent = PlayerOb.transform;
     }
     //////////SKILL Rt///////////
     private void SetUI_Skill()
@@ -492,7 +492,7 @@ public class GameScript_Battle_Game : MonoBehaviour
     //스킬0번
     public void skill0()
     {
-        if (GameState==0)
+        if (GameState == global::GameState.Act)
         {
             // Firing resets the charge to 0 and clears S0_Charged, so the next full charge
             // notifies the player again.

@@ -264,9 +264,9 @@ public class GameScript_UI_Lobby : MonoBehaviour {
 				if(DataBaseScript.instance.CheckFshipActive(i)) 
 						{
 						
-						int getgem_ = DataTableManager.Instance.refFship[i].ITEM_BUYPRICE;
+						int needgem_ = DataTableManager.Instance.refFship[i].ITEM_BUYPRICE;
 				        
-						if(getgem_<=Singleton<DataManager>.Instance.gameData.gem_red && Singleton<DataManager>.Instance.gameData.playerLevel >= Unlock_Lv_Manager.instance.LV_ISHIP_BTN)
+						if(needgem_<=Singleton<DataManager>.Instance.gameData.gem_red && Singleton<DataManager>.Instance.gameData.playerLevel >= Unlock_Lv_Manager.instance.LV_ISHIP_BTN)
 							{
 							redon_fship_bot = true;
 							}
@@ -275,9 +275,9 @@ public class GameScript_UI_Lobby : MonoBehaviour {
 				}
 			else if(Singleton<DataManager>.Instance.gameData.fship_onoff[i])
 							{
-							int getsilver_ = DataBaseScript.instance.GetFshipPrice(i)[1];
+							int needsilver_ = DataBaseScript.instance.GetFshipPrice(i)[1];
 							
-							if(GameScript_Main.instance.Now_Silver()>=getsilver_)
+							if(GameScript_Main.instance.Now_Silver()>=needsilver_)
 								{
 								redon_fship_bot = true;
 								}

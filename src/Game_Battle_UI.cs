@@ -34,9 +34,9 @@ public class Game_Battle_UI : MonoBehaviour
 	public GameObject UI_TOP_BANNER;
 	public void SetUI_BANNER_TOP()
 	{
-		// INAPP[4] of 0 means no ad-free purchase: the top bars move down 100 units to leave room
+		// REMOVE_AD of 0 means no ad-free purchase: the top bars move down 100 units to leave room
 		// for the banner, otherwise they stay at the top and the banner is hidden.
-		if (Singleton<DataManager>.Instance.gameData.INAPP[4] == 0)
+		if (Singleton<DataManager>.Instance.gameData.INAPP[(int)INAPP.REMOVE_AD] == 0)
 		{
 			this.UI_TOP_1.transform.localPosition = new Vector3(0f, -100f, 0f);
 			this.UI_TOP_2.transform.localPosition = new Vector3(0f, -100f, 0f);
@@ -188,7 +188,7 @@ public class Game_Battle_UI : MonoBehaviour
 		// Bonus is a whole percent of the earned red gems, truncated toward zero: with 250 gems
 		// and a planet value of 8, 250 * 0.01 * 8 = 20, giving 270. It runs before the gems are
 		// added so the stored total and the result label both include it.
-		GameScript_Battle_Game.instance.Get_Redgem += (int)((float)GameScript_Battle_Game.instance.Get_Redgem * 0.01f * (float)DataBaseScript.instance.GetPlanetData(8));
+		GameScript_Battle_Game.instance.Get_Redgem += (int)((float)GameScript_Battle_Game.instance.Get_Redgem * 0.01f * DataBaseScript.instance.GetPlanetData(8));
 		Singleton<DataManager>.Instance.gameData.sliver += GameScript_Battle_Game.instance.Get_Silver;
 		Singleton<DataManager>.Instance.gameData.gem_red += GameScript_Battle_Game.instance.Get_Redgem;
 		Singleton<DataManager>.Instance.gameData.planet += GameScript_Battle_Game.instance.Get_Planet;
@@ -426,9 +426,9 @@ public class Game_Battle_UI : MonoBehaviour
 	}
 	private void toreward2x()
 	{
-		// Ad-free buyers (INAPP[4] not 0) get the doubled reward at once. Everyone else gets it
+		// Ad-free buyers (REMOVE_AD not 0) get the doubled reward at once. Everyone else gets it
 		// only after the ad video, whose handler lives outside this class.
-		if (Singleton<DataManager>.Instance.gameData.INAPP[4] == 0)
+		if (Singleton<DataManager>.Instance.gameData.INAPP[(int)INAPP.REMOVE_AD] == 0)
 		{
 			UnityAds_PELDERIX.instance.ViewViedeo_reward2x();
 		}

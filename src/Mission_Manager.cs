@@ -42,7 +42,7 @@ public class Mission_Manager : MonoBehaviour {
 	
 	private float Term_Plus;
 	private float Term_Stream;
-	private float Term_MakeZombie;
+	private float Term_MakeEnemy;
 	
 	public float Player_X_Speed;
 	
@@ -178,7 +178,7 @@ public class Mission_Manager : MonoBehaviour {
 		// 1.8 and 2.2.
 		Default_Term_Plus = Default_Term * 0.1F;
 		// The first spawn uses the base term without jitter.
-		Term_MakeZombie = Default_Term;
+		Term_MakeEnemy = Default_Term;
 		
 		material_1_Index = DataTableManager.Instance.refPlanetBattle[STAGE_NUMBER].PB_MATERIAL_1_INDEX;
 		material_2_Index = DataTableManager.Instance.refPlanetBattle[STAGE_NUMBER].PB_MATERIAL_2_INDEX;
@@ -222,7 +222,7 @@ public class Mission_Manager : MonoBehaviour {
 		Default_Term = DataTableManager.Instance.refBossRaid[STAGE_NUMBER].BR_TIME_MAKE;
 		
 		Default_Term_Plus = Default_Term * 0.1F;
-		Term_MakeZombie = Default_Term;
+		Term_MakeEnemy = Default_Term;
 		
 		material_1_Index = DataTableManager.Instance.refBossRaid[STAGE_NUMBER].BR_MATERIAL_1_INDEX;
 		material_2_Index = DataTableManager.Instance.refBossRaid[STAGE_NUMBER].BR_MATERIAL_2_INDEX;
@@ -264,14 +264,14 @@ public class Mission_Manager : MonoBehaviour {
 			case 0:
 				// Spawning pauses while GameState is not 0 or Skill_2 is active; the accumulated
 				// time is kept, not reset.
-				if(Start_Hunting==true && GameScript_Battle_Game.instance.GameState==0)
+				if(Start_Hunting==true && GameScript_Battle_Game.instance.GameState==GameState.Act)
 				{
 					if(In_Making==true&&GameScript_Battle_Game.instance.Skill_2==false)
 					{
 						// The spawn clock is scaled by Player_X_Speed, so setting it to 0.5 after
 						// the boss appears halves the spawn rate.
 						Term_Stream += Time.deltaTime * Player_X_Speed;
-						if(Term_Stream>=Term_MakeZombie)
+						if(Term_Stream>=Term_MakeEnemy)
 						{
 							Term_Stream = 0;
 							Make_Enemy();
@@ -281,12 +281,12 @@ public class Mission_Manager : MonoBehaviour {
 				break;
 			
 			case 1:
-				if(Start_Hunting==true && GameScript_Battle_Game.instance.GameState==0)
+				if(Start_Hunting==true && GameScript_Battle_Game.instance.GameState==GameState.Act)
 				{
 					if(In_Making==true&&GameScript_Battle_Game.instance.Skill_2==false)
 					{
 						Term_Stream += Time.deltaTime * Player_X_Speed;
-						if(Term_Stream>=Term_MakeZombie)
+						if(Term_Stream>=Term_MakeEnemy)
 						{
 							Term_Stream = 0;
 							Make_Enemy_BR();
@@ -327,7 +327,7 @@ public class Mission_Manager : MonoBehaviour {
 		
 		Term_Plus = Random.Range(-1F*Default_Term_Plus,Default_Term_Plus);
 		
-		Term_MakeZombie = Default_Term + Term_Plus;
+		Term_MakeEnemy = Default_Term + Term_Plus;
 	}
 
 	void Make_Enemy_BR()
@@ -354,7 +354,7 @@ public class Mission_Manager : MonoBehaviour {
 		
 		Term_Plus = Random.Range(-1F*Default_Term_Plus,Default_Term_Plus);
 		
-		Term_MakeZombie = Default_Term + Term_Plus;
+		Term_MakeEnemy = Default_Term + Term_Plus;
 	}
 	
 	void Build_Enemy(int type_)

@@ -197,7 +197,7 @@ public class Shop_Script : MonoBehaviour {
 
 		EffectManager.instance.AudioPlay_Success(0);
 		
-		if(Singleton<DataManager>.Instance.gameData.INAPP[4] > 0) {
+		if(Singleton<DataManager>.Instance.gameData.INAPP[(int)INAPP.REMOVE_AD] > 0) {
 			FullAD_Ingame.instance.HideBanner();
 			GameScript_UI_Lobby.instance.SetUI_BANNER_TOP();
 		}
@@ -284,8 +284,7 @@ public class Shop_Script : MonoBehaviour {
 			
 			int[] draw = new int[2];
 			
-			int drawStar = numb_;
-			draw[0] = DataBaseScript.instance.Draw_Ship_By_Star(drawStar);
+			draw[0] = DataBaseScript.instance.Draw_Ship_By_Star(numb_);
 			draw[1] = Random.Range(1,5);
 			
 			switch(numb_)
@@ -321,7 +320,7 @@ public class Shop_Script : MonoBehaviour {
 	void BUY_ticket_ads()
 	{
 		if(GameScript_Main.instance.Ticket_1 < DataBaseScript.instance.Max_Ticekt_1()) {
-			if(Singleton<DataManager>.Instance.gameData.INAPP[4] == 0)
+			if(Singleton<DataManager>.Instance.gameData.INAPP[(int)INAPP.REMOVE_AD] == 0)
 			{
 				
 	#if UNITY_ANDROID
@@ -354,7 +353,7 @@ public class Shop_Script : MonoBehaviour {
 	void BUY_ticket_ads_2()
 	{
 		if(GameScript_Main.instance.Ticket_2 < DataBaseScript.instance.Max_Ticekt_2()) {
-			if(Singleton<DataManager>.Instance.gameData.INAPP[4] == 0)
+			if(Singleton<DataManager>.Instance.gameData.INAPP[(int)INAPP.REMOVE_AD] == 0)
 			{
 				
 	#if UNITY_ANDROID
@@ -387,7 +386,7 @@ public class Shop_Script : MonoBehaviour {
 	//---------------------------------------------------
 	void BUY_ship_material_ads()
 	{
-		if(Singleton<DataManager>.Instance.gameData.INAPP[4] == 0)
+		if(Singleton<DataManager>.Instance.gameData.INAPP[(int)INAPP.REMOVE_AD] == 0)
 		{
 			
 	#if UNITY_ANDROID

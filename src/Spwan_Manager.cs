@@ -65,13 +65,13 @@ public class Spwan_Manager : MonoBehaviour {
 
 
 
-	float 			int_boss_hp_max;
-	float 			int_boss_hp_now;
-	float 			int_boss_hp_bar;
+	float 			boss_hp_max;
+	float 			boss_hp_now;
+	float 			boss_hp_bar;
 
-	float 			int_boss_time_max;
-	float 			int_boss_time_now;
-	float 			int_boss_time_bar;
+	float 			boss_time_max;
+	float 			boss_time_now;
+	float 			boss_time_bar;
 
 
 	public void SetCsvDataDown()
@@ -164,22 +164,22 @@ public class Spwan_Manager : MonoBehaviour {
 							{
 					Boss_UI_OB.SetActive(true);
 
-					int_boss_hp_max =  (bossob_ins_.GetComponent("Enemy_Ship_Boss") as Enemy_Ship_Boss).Max_Hp;
-					int_boss_hp_now =  (bossob_ins_.GetComponent("Enemy_Ship_Boss") as Enemy_Ship_Boss).Hp;
+					boss_hp_max =  (bossob_ins_.GetComponent("Enemy_Ship_Boss") as Enemy_Ship_Boss).Max_Hp;
+					boss_hp_now =  (bossob_ins_.GetComponent("Enemy_Ship_Boss") as Enemy_Ship_Boss).Hp;
 
 					// Max_Hp and MAX_WaitTime must be nonzero, or the bar values become NaN or
 					// infinity.
-					int_boss_hp_bar = (int_boss_hp_now / int_boss_hp_max);
+					boss_hp_bar = (boss_hp_now / boss_hp_max);
 
-					int_boss_time_max =  (bossob_ins_.GetComponent("Enemy_Ship_Boss") as Enemy_Ship_Boss).MAX_WaitTime;
-					int_boss_time_now =  (bossob_ins_.GetComponent("Enemy_Ship_Boss") as Enemy_Ship_Boss).lasttime;
-					int_boss_time_bar = (int_boss_time_now / int_boss_time_max);
+					boss_time_max =  (bossob_ins_.GetComponent("Enemy_Ship_Boss") as Enemy_Ship_Boss).MAX_WaitTime;
+					boss_time_now =  (bossob_ins_.GetComponent("Enemy_Ship_Boss") as Enemy_Ship_Boss).lasttime;
+					boss_time_bar = (boss_time_now / boss_time_max);
 
-					Bar_Boss_Hp.value =int_boss_hp_bar;
-					Bar_Boss_Time.value = int_boss_time_bar;
+					Bar_Boss_Hp.value =boss_hp_bar;
+					Bar_Boss_Time.value = boss_time_bar;
 
-					Label_Boss_Hp.text =""+ int_boss_hp_now+" / "+int_boss_hp_max;
-					Label_Boss_Time.text = ""+((int)int_boss_time_now);
+					Label_Boss_Hp.text =""+ boss_hp_now+" / "+boss_hp_max;
+					Label_Boss_Time.text = ""+((int)boss_time_now);
 							}
 						else
 						{
@@ -259,10 +259,9 @@ public class Spwan_Manager : MonoBehaviour {
 			if(KillMonster >= killmonster_ && !BossOut)
 					{
 						bossob_ins_ = Instantiate(ENEMYOB_BOSS[b1_],EnemyPos[0].position,transform.rotation) as GameObject;
-						int actualLv_ = nowlv_;
 						// With RequireReceiver, Unity logs an error if the prefab has no SetLv
 						// method.
-						bossob_ins_.SendMessage("SetLv",actualLv_,SendMessageOptions.RequireReceiver);
+						bossob_ins_.SendMessage("SetLv",nowlv_,SendMessageOptions.RequireReceiver);
 						Instantiate(InGameObManager.instance.Ob_UI[4]);
 						BossOut = true;
 					}
@@ -274,10 +273,9 @@ public class Spwan_Manager : MonoBehaviour {
 		SetCsvDataDown();
 
 
-		int randomNum_ = 0;
 		// The integer overload excludes the upper bound, so each of the five slots m1_ to m5_ has
 		// an equal chance.
-		randomNum_  = Random.Range(0,5);
+		int randomNum_ = Random.Range(0,5);
 		int getmonsternum_ = 0;
 		
 		switch(randomNum_)
@@ -303,8 +301,7 @@ public class Spwan_Manager : MonoBehaviour {
 			GameObject enemyob_ins_ = Instantiate(ENEMY[getmonsternum_],EnemyPos[Random.Range(0,EnemyPos.Length)].position,transform.rotation) as GameObject;
 			
 
-			int actualLv_ = nowlv_;
-			enemyob_ins_.SendMessage("SetLv",actualLv_,SendMessageOptions.RequireReceiver);
+			enemyob_ins_.SendMessage("SetLv",nowlv_,SendMessageOptions.RequireReceiver);
 
 			// The roll is 0 to 99 and the test is >=, so the gold chance is golden_enemy_persent+1
 			// percent. A value of 0 still gives 1%, and 99 or more always spawns one. Only g1_ is
@@ -312,13 +309,9 @@ public class Spwan_Manager : MonoBehaviour {
 			int getpersent_ = Random.Range(0,100);
 			if(golden_enemy_persent >=getpersent_)
 				{
-					int getmonsternum_g = g1_;
-				GameObject enemyob_gold_ = Instantiate(ENEMY_GOLD[getmonsternum_g],EnemyPos[Random.Range(0,EnemyPos.Length)].position,transform.rotation) as GameObject;
+				GameObject enemyob_gold_ = Instantiate(ENEMY_GOLD[g1_],EnemyPos[Random.Range(0,EnemyPos.Length)].position,transform.rotation) as GameObject;
 
-
-				int actualLv_gold = nowlv_;
-
-				enemyob_gold_.SendMessage("SetLv",actualLv_gold,SendMessageOptions.RequireReceiver);
+				enemyob_gold_.SendMessage("SetLv",nowlv_,SendMessageOptions.RequireReceiver);
 				}
 		}
 
