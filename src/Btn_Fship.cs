@@ -105,10 +105,7 @@ public class Btn_Fship : MonoBehaviour {
 			BTN_ONOFF.SetActive (false);
 			BTN_UPGRADE.SetActive (false);
 
-			bool unlocked_ = false;
-			unlocked_ = DataBaseScript.instance.CheckFshipActive(NUMTHIS);
-
-			if (unlocked_) 
+			if (DataBaseScript.instance.CheckFshipActive(NUMTHIS)) 
 			{
 				BTN_BUY.SetActive (true);
 				BTN_LOCK.SetActive (false);

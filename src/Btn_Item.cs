@@ -137,10 +137,7 @@ public class Btn_Item : MonoBehaviour {
 			Label_Dam.color = Color.gray;
 			BTN_UPGRADE.SetActive (false);
 
-			bool unlocked_ = false;
-			unlocked_ = DataBaseScript.instance.CheckItemActive(NUMTHIS);
-
-			if (unlocked_) 
+			if (DataBaseScript.instance.CheckItemActive(NUMTHIS)) 
 			{
 				BTN_BUY.SetActive (true);
 				BTN_LOCK.SetActive (false);

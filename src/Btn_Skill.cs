@@ -50,13 +50,13 @@ public class Btn_Skill : MonoBehaviour {
 
 
 		int lv_ = Singleton<DataManager>.Instance.gameData.SkillLv[NUMTHIS];
-		string sprite_name_ = string.Empty + DataBaseScript.instance.GetSkillStringData(NUMTHIS)[0];
+		string name_ = string.Empty + DataBaseScript.instance.GetSkillStringData(NUMTHIS)[0];
 		int upgradeprice = DataBaseScript.instance.GetSkillPrice(NUMTHIS)[0];
 
 
 
 		Label_Lv.text = "LV." + lv_;
-		Label_Name.text = sprite_name_;
+		Label_Name.text = name_;
 		Label_Infor.text = string.Empty + DataBaseScript.instance.GetSkillStringData(NUMTHIS)[1];
 		Label_UpgradePrice.text = string.Empty + upgradeprice;
 

@@ -45,12 +45,12 @@ public class Btn_Skill_Buy : MonoBehaviour {
 		
 		SendUnderBtnNum ();
 		
-		string sprite_name_ = string.Empty + DataBaseScript.instance.Get_Skill_Name (Skill_Index);
+		string name_ = string.Empty + DataBaseScript.instance.Get_Skill_Name (Skill_Index);
 		int price_ = DataBaseScript.instance.Get_Price_Skill_Learn (Skill_Index);
 
-		Label_Name.text = sprite_name_;
+		Label_Name.text = name_;
 		// Index 4 appends a language-table entry to the name.
-		if (Skill_Index == 4) {Label_Name.text = sprite_name_ + "(" + DataTableManager.Instance.GetLanguageData(227) + ")";}
+		if (Skill_Index == 4) {Label_Name.text = name_ + "(" + DataTableManager.Instance.GetLanguageData(227) + ")";}
 		Label_Price.text = string.Empty + price_;
 
 		Label_Coldtime.text = string.Empty + DataBaseScript.instance.Get_Data_Skill_Coldtime_Now (Skill_Index);

@@ -56,11 +56,9 @@ public class Btn_Turret : MonoBehaviour
         SendUnderBtnNum();
 
         lv_ = DataManager.Instance.gameData.turretlv[NUMTHIS];
-        string text = string.Empty;
         // Index 0 of GetTurretPrice is the buy price and index 1 is the upgrade price.
         buyprice = DataBaseScript.instance.GetTurretPrice(NUMTHIS)[0];
         PriceThis_Upgrade = DataBaseScript.instance.GetTurretPrice(NUMTHIS)[1];
-        string text2 = string.Empty;
         Label_Lv.text = "LV." + lv_;
 
         Label_Name.text = string.Empty + DataBaseScript.instance.GetTurretStringData(NUMTHIS)[0];
@@ -103,9 +101,7 @@ public class Btn_Turret : MonoBehaviour
         {
             Label_Dam.color = Color.gray;
             BTN_UPGRADE.SetActive(false);
-            bool flag = false;
-            flag = DataBaseScript.instance.CheckTurretActive(NUMTHIS);
-            if (flag)
+            if (DataBaseScript.instance.CheckTurretActive(NUMTHIS))
             {
                 BTN_BUY.SetActive(true);
                 BTN_LOCK.SetActive(false);

@@ -56,7 +56,6 @@ public class Bullet_Enemy : MonoBehaviour {
 	{
 		if(other.tag == "PLANET")
 		{
-			Vector3 fxpos =  new Vector3(0.0f,0.2f,0.0f);
 				
 			other.gameObject.SendMessage("Damaged",Damage, SendMessageOptions.DontRequireReceiver);
 			Instantiate(FX_HIT,transform.position,transform.rotation);

@@ -17,7 +17,7 @@ public class Bullet_S : MonoBehaviour {
 	
 	private float SIZEUP = 1F;
 	
-	private int Cri_Bool;
+	private int Cri_Index;
 	private int Cri_Randomnumb;
 	
 	[HideInInspector]
@@ -94,14 +94,14 @@ public class Bullet_S : MonoBehaviour {
 			// Integer maths: 200 base with 50% crit damage gives 200 + 10000/100 = 300; fractions
 			// are truncated.
 			Damage = Damage_Max + Damage_Max*DataBaseScript.instance.Get_Cri_Damage_All()/100;
-			// Cri_Bool also indexes Ob_Text, so 1 selects the crit text prefab and 0 the normal
+			// Cri_Index also indexes Ob_Text, so 1 selects the crit text prefab and 0 the normal
 			// one.
-			Cri_Bool = 1;
+			Cri_Index = 1;
 		}
 		else
 		{
 			Damage = Damage_Max;
-			Cri_Bool = 0;
+			Cri_Index = 0;
 		}
 	}
 	
@@ -111,7 +111,7 @@ public class Bullet_S : MonoBehaviour {
 	public void SetDamage_Skill(int damageget_)
 	{
 		Damage = damageget_;
-		Cri_Bool = 0;
+		Cri_Index = 0;
 	}
 	
 	// Use this for initialization
@@ -152,7 +152,7 @@ public class Bullet_S : MonoBehaviour {
 		
 		if(other.tag=="ENEMY")
 		{
-			Vector3 UITextPos2 = new Vector3( 0 , 0.2F , 0);
+			Vector3 UITextPos = new Vector3( 0 , 0.2F , 0);
 			
 			// Turret bullets feed the skill gauge of whichever game script matches the scene.
 			if(Main_Turret==true)
@@ -176,8 +176,8 @@ public class Bullet_S : MonoBehaviour {
 					
 					if(PlayerPrefs.GetInt("GQ")==0)
 					{
-						GameObject UI_T2 = Instantiate(InGameObManager.instance.Ob_Text[Cri_Bool],transform.position+UITextPos2,InGameObManager.instance.Ob_Text[0].transform.rotation) as GameObject;
-						UI_T2.SendMessage("SetTextData",Damage,SendMessageOptions.RequireReceiver);
+						GameObject UI_T = Instantiate(InGameObManager.instance.Ob_Text[Cri_Index],transform.position+UITextPos,InGameObManager.instance.Ob_Text[0].transform.rotation) as GameObject;
+						UI_T.SendMessage("SetTextData",Damage,SendMessageOptions.RequireReceiver);
 					}
 				}
 				else
@@ -204,8 +204,8 @@ public class Bullet_S : MonoBehaviour {
 				
 				if(PlayerPrefs.GetInt("GQ")==0)
 				{
-					GameObject UI_T2 = Instantiate(InGameObManager.instance.Ob_Text[Cri_Bool],other.transform.position+UITextPos2,InGameObManager.instance.Ob_Text[0].transform.rotation) as GameObject;
-					UI_T2.SendMessage("SetTextData",Damage,SendMessageOptions.RequireReceiver);
+					GameObject UI_T = Instantiate(InGameObManager.instance.Ob_Text[Cri_Index],other.transform.position+UITextPos,InGameObManager.instance.Ob_Text[0].transform.rotation) as GameObject;
+					UI_T.SendMessage("SetTextData",Damage,SendMessageOptions.RequireReceiver);
 				}
 			}
 			

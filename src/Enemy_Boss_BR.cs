@@ -98,7 +98,7 @@ public class Enemy_Boss_BR : MonoBehaviour {
 
 	
 	void Update () {
-		if(GameScript_Battle_Game.instance.GameState == 0&&visible_this)
+		if(GameScript_Battle_Game.instance.GameState == GameState.Act&&visible_this)
 		{
 			MoveThis();
 
@@ -270,10 +270,10 @@ public class Enemy_Boss_BR : MonoBehaviour {
 	{
 		// Up to 9 gems drop one each; from 10 upward there are exactly 10 pickups of total/10 and
 		// one more for the remainder, for example 37 gives ten of 3 and one of 7.
-		int total_jump = Drop_Redgemnumb_;
-		if(total_jump < 10)
+		int total_gem = Drop_Redgemnumb_;
+		if(total_gem < 10)
 		{
-			for(int i=0;i<total_jump;i++)
+			for(int i=0;i<total_gem;i++)
 			{
 				GameObject Ob_Item_Cp = Instantiate(InGameObManager.instance.Ob_Item[6],transform.position,transform.rotation) as GameObject;
 				Ob_Item_Cp.SendMessage("GetNum_",1, SendMessageOptions.DontRequireReceiver);
@@ -281,25 +281,25 @@ public class Enemy_Boss_BR : MonoBehaviour {
 		}
 		else
 		{
-			int segnum = total_jump / 10;
-			int total_seg = total_jump % 10;
+			int per_drop = total_gem / 10;
+			int rest_gem = total_gem % 10;
 
 			for(int i=0;i<10;i++)
 			{
 				GameObject Ob_Item_Cp = Instantiate(InGameObManager.instance.Ob_Item[6],transform.position,transform.rotation) as GameObject;
-				Ob_Item_Cp.SendMessage("GetNum_",segnum, SendMessageOptions.DontRequireReceiver);
+				Ob_Item_Cp.SendMessage("GetNum_",per_drop, SendMessageOptions.DontRequireReceiver);
 			}
 
-			if(total_seg > 0)
+			if(rest_gem > 0)
 			{
 				GameObject Ob_Item_Cp = Instantiate(InGameObManager.instance.Ob_Item[6],transform.position,transform.rotation) as GameObject;
-				Ob_Item_Cp.SendMessage("GetNum_",total_seg, SendMessageOptions.DontRequireReceiver);
+				Ob_Item_Cp.SendMessage("GetNum_",rest_gem, SendMessageOptions.DontRequireReceiver);
 			}
 		}
 
-		int itemp1 = Mission_Manager.instance.material_1_Index;
+		int mat_index1 = Mission_Manager.instance.material_1_Index;
 		int persent1 = Mission_Manager.instance.material_1_Persent;
-		int itemp2 = Mission_Manager.instance.material_2_Index;
+		int mat_index2 = Mission_Manager.instance.material_2_Index;
 		int persent2 = Mission_Manager.instance.material_2_Persent;
 
 		// Rolls run 1 to 10000, so the material chances are in hundredths of a percent.
@@ -313,14 +313,14 @@ public class Enemy_Boss_BR : MonoBehaviour {
 		if(randompersent1 <= persent1 + bonuspersent1)
 		{
 			GameObject Ob_Item_Sp_Cp = Instantiate(InGameObManager.instance.Ob_Item_Ship,transform.position,transform.rotation) as GameObject;
-			Ob_Item_Sp_Cp.SendMessage("GetIndex_",itemp1, SendMessageOptions.DontRequireReceiver);
+			Ob_Item_Sp_Cp.SendMessage("GetIndex_",mat_index1, SendMessageOptions.DontRequireReceiver);
 
 		}
 
 		if(randompersent2 <= (persent2+bonuspersent2) )
 		{
 			GameObject Ob_Item_Sp_Cp = Instantiate(InGameObManager.instance.Ob_Item_Ship_0,transform.position,transform.rotation) as GameObject;
-			Ob_Item_Sp_Cp.SendMessage("GetNum_",itemp2, SendMessageOptions.DontRequireReceiver);
+			Ob_Item_Sp_Cp.SendMessage("GetNum_",mat_index2, SendMessageOptions.DontRequireReceiver);
 		}	
 
 	}

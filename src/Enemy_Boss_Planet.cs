@@ -83,7 +83,7 @@ public class Enemy_Boss_Planet : MonoBehaviour {
 	}
 
 	void Update () {
-		if(GameScript_Battle_Game.instance.GameState == 0&&visible_this)
+		if(GameScript_Battle_Game.instance.GameState == GameState.Act&&visible_this)
 		{
 			MoveThis();
 
@@ -145,10 +145,10 @@ public class Enemy_Boss_Planet : MonoBehaviour {
 	{
 		// Same split as the BR boss, up to 9 single gems or ten even pickups plus the remainder,
 		// but using item 1.
-		int total_jump = Drop_Redgemnumb_;
-		if(total_jump < 10)
+		int total_gem = Drop_Redgemnumb_;
+		if(total_gem < 10)
 		{
-			for(int i=0;i<total_jump;i++)
+			for(int i=0;i<total_gem;i++)
 			{
 				GameObject Ob_Item_Cp = Instantiate(InGameObManager.instance.Ob_Item[1],transform.position,transform.rotation) as GameObject;
 				Ob_Item_Cp.SendMessage("GetNum_",1, SendMessageOptions.DontRequireReceiver);
@@ -156,19 +156,19 @@ public class Enemy_Boss_Planet : MonoBehaviour {
 		}
 		else
 		{
-			int segnum = total_jump / 10;
-			int total_seg = total_jump % 10;
+			int per_drop = total_gem / 10;
+			int rest_gem = total_gem % 10;
 
 			for(int i=0;i<10;i++)
 			{
 				GameObject Ob_Item_Cp = Instantiate(InGameObManager.instance.Ob_Item[1],transform.position,transform.rotation) as GameObject;
-				Ob_Item_Cp.SendMessage("GetNum_",segnum, SendMessageOptions.DontRequireReceiver);
+				Ob_Item_Cp.SendMessage("GetNum_",per_drop, SendMessageOptions.DontRequireReceiver);
 			}
 
-			if(total_seg > 0)
+			if(rest_gem > 0)
 			{
 				GameObject Ob_Item_Cp = Instantiate(InGameObManager.instance.Ob_Item[1],transform.position,transform.rotation) as GameObject;
-				Ob_Item_Cp.SendMessage("GetNum_",total_seg, SendMessageOptions.DontRequireReceiver);
+				Ob_Item_Cp.SendMessage("GetNum_",rest_gem, SendMessageOptions.DontRequireReceiver);
 			}
 		}
 

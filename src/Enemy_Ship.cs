@@ -67,8 +67,8 @@ public class Enemy_Ship : MonoBehaviour
     {
         Phase = 0;
         StopYPos = Random.Range(0.9f, 2.7f);
-        int temp = Random.Range(0, 2);
-        if (temp == 0)
+        int side_ = Random.Range(0, 2);
+        if (side_ == 0)
             Right = true;
         else
             Right = false;
@@ -228,8 +228,8 @@ public class Enemy_Ship : MonoBehaviour
             if (GoldenShip)
             {
                 // Golden ships roll 1 to 8 extra drops on top of the normal one.
-                int tempnum = Random.Range(1, 9);
-                for (int i = 0; i < tempnum; i++)
+                int extra_drops = Random.Range(1, 9);
+                for (int i = 0; i < extra_drops; i++)
                 {
                     DropItem();
                 }

@@ -78,7 +78,7 @@ public class Enemy_Ship_battle : MonoBehaviour {
 
 	void Update()
 	{
-		if(GameScript_Battle_Game.instance.GameState == 0)
+		if(GameScript_Battle_Game.instance.GameState == GameState.Act)
 		{
 			MoveThis();
 

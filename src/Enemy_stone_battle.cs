@@ -78,7 +78,7 @@ public class Enemy_stone_battle : MonoBehaviour {
 
 	void Update()
 	{
-		if(GameScript_Battle_Game.instance.GameState == 0)
+		if(GameScript_Battle_Game.instance.GameState == GameState.Act)
 		{
 			MoveThis();
 
@@ -193,7 +193,6 @@ public class Enemy_stone_battle : MonoBehaviour {
 	{
 		if(other.tag == "PLANET")
 		{
-			Vector3 fxpos =  new Vector3(0.0f,0.2f,0.0f);			
 			// Contact with the planet deals Damage and removes the enemy without paying silver or
 			// dropping items, even for a hit later in this frame.
 			other.gameObject.SendMessage("Damaged",Damage, SendMessageOptions.DontRequireReceiver);

@@ -22,7 +22,7 @@ public class Parts_Tower : MonoBehaviour {
 
     public bool Active_This=true;
     /// <summary>
-    /// Unused by the shown methods.
+    /// Unused.
     /// </summary>
     float CorWaitTime = 0.01f;
 
@@ -54,19 +54,19 @@ public class Parts_Tower : MonoBehaviour {
         // Data layout: [0] damage, [1] seconds between shots, [2] bullet tier index.
         Damage = (int)getfloatdata_[0];
         at_speed = getfloatdata_[1];
-        int a = Ob_Bim_All.Length - 1;
-        int SetNum=0;
+        int maxbim_ = Ob_Bim_All.Length - 1;
+        int nowbim_=0;
         // Tier is clamped to the last entry; with 4 bullets a tier of 7 uses index 3. Negative
         // tiers are not clamped.
-        if (a <= (int)getfloatdata_[2])
+        if (maxbim_ <= (int)getfloatdata_[2])
         {
-            SetNum = a;
+            nowbim_ = maxbim_;
         }
         else
         {
-            SetNum = (int)getfloatdata_[2];
+            nowbim_ = (int)getfloatdata_[2];
         }
-        Ob_Bim = Ob_Bim_All[SetNum];
+        Ob_Bim = Ob_Bim_All[nowbim_];
 
         // Bonus percent becomes a multiplier: 25 gives 1.25, so the timer fills 25% faster.
         AS_PLUS=1.0f + (1.0f * (DataBaseScript.instance.Get_Attack_Speed_Persent_All() * 0.01f));

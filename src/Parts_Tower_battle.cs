@@ -88,7 +88,7 @@ public class Parts_Tower_battle : MonoBehaviour {
 		{
 				// The muzzle is shown only while GameState is 0 and the turret is active. Parented
 				// lasers are hidden with it.
-				if(GameScript_Battle_Game.instance.GameState == 0)
+				if(GameScript_Battle_Game.instance.GameState == GameState.Act)
 					{
 					Pos_Bim.gameObject.SetActive(Active_This);
 		
@@ -115,7 +115,7 @@ public class Parts_Tower_battle : MonoBehaviour {
 			{
 			// Under Skill_1 the interval is divided by S1_FIRERATE. For example, 1.0s at rate 2
 			// fires every 0.5s. The counter resets to 0 and drops any overshoot.
-			if(at_speed_Stream >= (float)at_speed/GameScript_Battle_Game.instance.S1_FIRERATE)
+			if(at_speed_Stream >= at_speed/GameScript_Battle_Game.instance.S1_FIRERATE)
 				{
 				if(!Laser) StartCoroutine("Shot_2X_Normal");
 				else StartCoroutine("Shot_2X_Laser");
