@@ -35,28 +35,28 @@ public class DataRulesTests : GameTest
 		for (int i = 1; i <= 4; i++) Data.fshiphave[i] = true;
 		Exec("click BTN_BOT_0");
 		int max = DataBaseScript.instance.Get_Turret_Point_Max_Now();
-		int on = 2;
-		for (; on <= 5 && DataBaseScript.instance.Get_Turret_Point_Now() + DataTableManager.Instance.refTurret[on].ITEM_TP <= max; on++)
-			Exec("click Btn_Turret_" + on + "/BTN_ONOFF");
-		Assert.True(on <= 5, "the turret points never ran out");
-		Exec("click Btn_Turret_" + on + "/BTN_ONOFF");
-		Assert.False(Data.turret_onoff[on]);
-		Assert.False(Main.TurretOb[on].activeSelf);
+		int turret = 2;
+		for (; turret <= 5 && DataBaseScript.instance.Get_Turret_Point_Now() + DataTableManager.Instance.refTurret[turret].ITEM_TP <= max; turret++)
+			Exec("click Btn_Turret_" + turret + "/BTN_ONOFF");
+		Assert.True(turret <= 5, "the turret points never ran out");
+		Exec("click Btn_Turret_" + turret + "/BTN_ONOFF");
+		Assert.False(Data.turret_onoff[turret]);
+		Assert.False(Main.TurretOb[turret].activeSelf);
 		Assert.True(DataBaseScript.instance.Get_Turret_Point_Now() <= max);
 		Assert.Contains("NOT ENOUGH TURRET POINT", Game.Screen());
 		// switching one off frees its points
-		Exec("click Btn_Turret_2/BTN_ONOFF", "click Btn_Turret_" + on + "/BTN_ONOFF");
-		Assert.True(Data.turret_onoff[on]);
-		Assert.True(Main.TurretOb[on].activeSelf);
+		Exec("click Btn_Turret_2/BTN_ONOFF", "click Btn_Turret_" + turret + "/BTN_ONOFF");
+		Assert.True(Data.turret_onoff[turret]);
+		Assert.True(Main.TurretOb[turret].activeSelf);
 
 		int lmax = DataBaseScript.instance.Get_Leader_Point_Max_Now();
-		int n = 1;
-		for (; n <= 4 && DataBaseScript.instance.Get_Leader_Point_Now() + DataTableManager.Instance.refFship[n].ITEM_TP <= lmax; n++)
-			Exec("send GameScript_Main BFS_ONOFF " + n);
-		Assert.True(n <= 4, "the leader points never ran out");
-		Exec("send GameScript_Main BFS_ONOFF " + n);
-		Assert.False(Data.fship_onoff[n]);
-		Assert.False(Main.ShipOb[n].activeSelf);
+		int ship = 1;
+		for (; ship <= 4 && DataBaseScript.instance.Get_Leader_Point_Now() + DataTableManager.Instance.refFship[ship].ITEM_TP <= lmax; ship++)
+			Exec("send GameScript_Main BFS_ONOFF " + ship);
+		Assert.True(ship <= 4, "the leader points never ran out");
+		Exec("send GameScript_Main BFS_ONOFF " + ship);
+		Assert.False(Data.fship_onoff[ship]);
+		Assert.False(Main.ShipOb[ship].activeSelf);
 		Assert.True(Main.ShipOb[1].activeSelf);
 		Assert.Contains("NOT ENOUGH LEADER POINT", Game.Screen());
 	}

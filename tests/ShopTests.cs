@@ -76,12 +76,12 @@ public class ShopTests : GameTest
 		Assert.Equal(0.35f, Game.Find("BTN_buy_withgem_0").GetComponent<UISprite>().alpha);
 
 		Exec("click TAB_SHOP_3");
-		int ad = Number("BTN_VideVideo_Gold/Label_SLIVER"), ads = Ads;
+		int reward = Number("BTN_VideVideo_Gold/Label_SLIVER"), ads = Ads;
 		double gold = Main.gold;
 		Exec("click BTN_VideVideo_Gold");
 		Assert.Equal(ads + 1, Ads);
-		Assert.Equal(gold + ad, Data.gold);
-		Assert.Contains("SystemMessage(Clone)/Label_This: +" + ad + " GOLD", Exec("screen"));
+		Assert.Equal(gold + reward, Data.gold);
+		Assert.Contains("SystemMessage(Clone)/Label_This: +" + reward + " GOLD", Exec("screen"));
 	}
 
 	[Fact]

@@ -53,8 +53,7 @@ namespace Prime31
 		// Not signed in fails; otherwise the snapshot, with hasDataAvailable false when nothing was saved.
 		public static void loadSnapshot(string name)
 		{
-			byte[] data;
-			bool has = snapshots.TryGetValue(name, out data);
+			bool has = snapshots.TryGetValue(name, out byte[] data);
 			GPGManager.Later(1, signedIn, new GPGSnapshot { hasDataAvailable = has, snapshotData = data });
 		}
 

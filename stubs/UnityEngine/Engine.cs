@@ -20,7 +20,7 @@ namespace UnityEngine
         static readonly List<MonoBehaviour> behaviours = new List<MonoBehaviour>();
         static readonly List<Component> bodies = new List<Component>();
         static List<GameObject> pending = new List<GameObject>();
-        static readonly List<Coroutine> cos = new List<Coroutine>();
+        static readonly List<Coroutine> coroutines = new List<Coroutine>();
         static readonly List<(GameObject obj, double at)> timers = new List<(GameObject, double)>();
         static readonly List<GameObject> doomed = new List<GameObject>();
         static HashSet<(Collider2D, Collider2D)> touching = new HashSet<(Collider2D, Collider2D)>();
@@ -57,13 +57,13 @@ namespace UnityEngine
             Starts();
             if (Time.deltaTime > 0) { Each(0); Physics(Time.deltaTime); Starts(); }
             Each(1);
-            foreach (var c in cos.ToArray())
+            foreach (var c in coroutines.ToArray())
             {
                 if (c.done) continue;
                 if (c.owner.destroyed || !c.owner.gameObject.activeInHierarchy) { c.done = true; continue; }
                 if (c.frame != frame && now >= c.until) Advance(c);
             }
-            cos.RemoveAll(c => c.done);
+            coroutines.RemoveAll(c => c.done);
             Each(2);
             foreach (var t in timers.Where(t => now >= t.at).ToList()) { timers.Remove(t); doomed.Add(t.obj); }
             while (doomed.Count > 0) { var o = doomed[0]; doomed.RemoveAt(0); DestroyNow(o); }
@@ -81,7 +81,7 @@ namespace UnityEngine
         public static void Reset()
         {
             foreach (var g in objects) { g.destroyed = true; foreach (var c in g.comps) c.destroyed = true; }
-            objects.Clear(); behaviours.Clear(); bodies.Clear(); pending.Clear(); cos.Clear(); timers.Clear(); doomed.Clear(); touching.Clear();
+            objects.Clear(); behaviours.Clear(); bodies.Clear(); pending.Clear(); coroutines.Clear(); timers.Clear(); doomed.Clear(); touching.Clear();
             keys.Clear(); keysNext.Clear();
             loadNext = null; Building = false; frame = 0; now = 0;
             Time.timeScale = 1; Time.deltaTime = 0;
@@ -212,12 +212,12 @@ namespace UnityEngine
             if (routine == null) return null;
             var c = new Coroutine { owner = mb };
             c.stack.Add(routine);
-            cos.Add(c);
+            coroutines.Add(c);
             Advance(c);
             return c;
         }
 
-        internal static void StopCo(Func<Coroutine, bool> which) { foreach (var c in cos) if (which(c)) c.done = true; }
+        internal static void StopCo(Func<Coroutine, bool> which) { foreach (var c in coroutines) if (which(c)) c.done = true; }
 
         static void Advance(Coroutine c)
         {
@@ -254,7 +254,7 @@ namespace UnityEngine
             var g = new GameObject(s.name) { tag = s.tag, self = s.self };
             map[s] = g; map[s.transform] = g.transform;
             g.transform.lp = s.transform.lp; g.transform.lr = s.transform.lr; g.transform.ls = s.transform.ls;
-            if (parent != null) { g.transform.up_ = parent; parent.kids.Add(g.transform); }
+            if (parent != null) { g.transform.parent_ = parent; parent.kids.Add(g.transform); }
             foreach (var c in s.comps.Where(c => !(c is Transform) && !c.destroyed))
             {
                 var k = c.CloneRaw();
@@ -305,7 +305,7 @@ namespace UnityEngine
             foreach (var mb in mbs) if (mb.onEnabled) { mb.onEnabled = false; Run(mb, "OnDisable"); }
             foreach (var mb in mbs) if (mb.awoken) Run(mb, "OnDestroy");
             foreach (var x in all) { x.destroyed = true; foreach (var c in x.comps) c.destroyed = true; }
-            g.transform.up_?.kids.Remove(g.transform);
+            g.transform.parent_?.kids.Remove(g.transform);
             StopCo(c => c.owner.destroyed);
         }
 

@@ -108,21 +108,21 @@ namespace UnityEngine
     {
         internal Vector3 lp, ls = Vector3.one;
         internal Quaternion lr = Quaternion.identity;
-        internal Transform up_;
+        internal Transform parent_;
         internal readonly List<Transform> kids = new List<Transform>();
 
         public Vector3 localPosition { get => lp; set => lp = value; }
         public Vector3 localScale { get => ls; set => ls = value; }
-        public Vector3 lossyScale => up_ == null ? ls : Vector3.Scale(up_.lossyScale, ls);
+        public Vector3 lossyScale => parent_ == null ? ls : Vector3.Scale(parent_.lossyScale, ls);
         public Vector3 position
         {
-            get => up_ == null ? lp : up_.TransformPoint(lp);
-            set => lp = up_ == null ? value : up_.InverseTransformPoint(value);
+            get => parent_ == null ? lp : parent_.TransformPoint(lp);
+            set => lp = parent_ == null ? value : parent_.InverseTransformPoint(value);
         }
         public Quaternion rotation
         {
-            get => up_ == null ? lr : up_.rotation * lr;
-            set => lr = up_ == null ? value : Quaternion.Inverse(up_.rotation) * value;
+            get => parent_ == null ? lr : parent_.rotation * lr;
+            set => lr = parent_ == null ? value : Quaternion.Inverse(parent_.rotation) * value;
         }
         public Vector3 up => rotation * Vector3.up;
         public Vector3 forward => rotation * Vector3.forward;
@@ -134,15 +134,15 @@ namespace UnityEngine
         }
         public void Translate(Vector3 t) => position += rotation * t;
 
-        public Transform parent { get => up_; set => SetParent(value); }
-        public Transform root => up_ == null ? this : up_.root;
+        public Transform parent { get => parent_; set => SetParent(value); }
+        public Transform root => parent_ == null ? this : parent_.root;
         public void SetParent(Transform p, bool worldPositionStays = true)
         {
             Vector3 wp = position, ws = lossyScale;
             Quaternion wr = rotation;
             bool was = go.activeInHierarchy;
-            up_?.kids.Remove(this);
-            up_ = p;
+            parent_?.kids.Remove(this);
+            parent_ = p;
             p?.kids.Add(this);
             if (worldPositionStays)
             {
